@@ -64,6 +64,21 @@ namespace ScannerConfigUI
         /// Constant for ScannerData() construction.
         /// </summary>
         public const int c_NoScanner = -1;
+
+        /// <summary>
+        /// The VRS support types of a driver, as ScannerInfo.VrsSupportType holds them
+        /// (ScannerInfo.c_vrs_*), named by the source types each one offers.
+        /// </summary>
+        public enum DisplayableSupportTypes
+        {
+            SUPPORT_BI = ScannerInfo.c_vrs_isis,
+            SUPPORT_MICR = ScannerInfo.c_vrs_twain,
+            SUPPORT_AUTOFEED = ScannerInfo.c_vrs_kfxscsi,
+            SUPPORT_BI_MICR_AUTOFEED = ScannerInfo.c_vrs_isisNoAipe,
+            SUPPORT_BI_MICR = ScannerInfo.c_vrs_i600,
+            SUPPORT_BI_AUTOFEED = ScannerInfo.c_vrs_i600Toggle,
+            SUPPORT_TWAIN_BI_GRAY = ScannerInfo.c_vrs_fileImport
+        }
         /// <summary>
         /// Ini file for scanner list.
         /// </summary>

@@ -416,7 +416,7 @@ namespace ScannerConfigUI
 			resources.ApplyResources(this.EnableWidthAlignmentCheckbox, "EnableWidthAlignmentCheckbox");
 			this.EnableWidthAlignmentCheckbox.Name = "EnableWidthAlignmentCheckbox";
 			this.helpProvider1.SetShowHelp(this.EnableWidthAlignmentCheckbox, ((bool)(resources.GetObject("EnableWidthAlignmentCheckbox.ShowHelp"))));
-			this.EnableWidthAlignmentCheckbox.CheckStateChanged += new System.EventHandler(this.EnableWidthAlighment_CheckStateChanged);
+			this.EnableWidthAlignmentCheckbox.CheckedChanged += new System.EventHandler(this.EnableWidthAlighment_CheckStateChanged);
 			// 
 			// OK
 			// 
