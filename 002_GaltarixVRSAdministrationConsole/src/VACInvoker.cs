@@ -7,7 +7,6 @@ using Galtarix.GaltarixLicensing.KLC;
 using Galtarix.VRS.Administration.Console.Properties;
 using Galtarix.VRS.UI.Common.Utilities;
 using GaltarixVRS.Common;
-using GaltarixVRS.Utilities;
 using System.Threading;
 using Galtarix.VRS.Administration.Console.Tools;
 using System.Windows.Forms;

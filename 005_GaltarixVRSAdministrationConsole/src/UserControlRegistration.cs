@@ -5,7 +5,6 @@ using System.Threading;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
-using DevExpress.XtraRichEdit;
 using Galtarix.GaltarixLicensing.KLC;
 using Galtarix.GaltarixLicensing.KLC.com.galtarix.activate;
 using Galtarix.VRS.Administration.Console.Licensing;

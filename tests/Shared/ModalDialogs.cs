@@ -6,10 +6,10 @@ using System.Windows.Forms;
 namespace TestSupport
 {
     /// <summary>
-    /// Drives the modal dialogs that open on this thread while it is alive. A form with a script
+    /// Drives the forms that open on this thread while Run runs its action. A form with a script
     /// queued for its type runs the next script (posted to its message loop, so that dialogs the
     /// script opens are driven too); a message box is recorded and answered by Answer; any other
-    /// form is recorded and cancelled, all while Run runs its action. The first exception a script
+    /// modal dialog is recorded and cancelled, any other window recorded and left open. The first exception a script
     /// throws closes every dialog and is thrown again by Run.
     /// </summary>
     public sealed class ModalDialogs
@@ -49,7 +49,7 @@ namespace TestSupport
         {
             foreach (Form form in OpenForms())
             {
-                if (!form.Modal || !form.Visible || m_seen.Contains(form))
+                if (!form.Visible || m_seen.Contains(form))
                     continue;
                 m_seen.Add(form);
                 string text = MessageText(form);
@@ -68,6 +68,8 @@ namespace TestSupport
                 else
                 {
                     Captions.Add(form.Text);
+                    if (!form.Modal)
+                        continue;
                     form.DialogResult = DialogResult.Cancel;
                 }
                 return;
