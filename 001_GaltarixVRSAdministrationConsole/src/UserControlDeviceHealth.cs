@@ -136,11 +136,12 @@ namespace Galtarix.VRS.Administration.Console.DeviceHealth
 
         public void Terminate()
         {
-            // Closes the pipe but keeps the reference, so Initialize later reuses the same stream
-            // object instead of creating a new one.
+            // Closes the pipe and drops it: a closed stream cannot connect again, so Initialize
+            // later creates a new one.
             if (m_pipeDeviceHealthAgent != null)
             {
                 m_pipeDeviceHealthAgent.Close();
+                m_pipeDeviceHealthAgent = null;
             }
         }
 

@@ -20,27 +20,14 @@ namespace AdminConsole.Tests
     /// </summary>
     public class AdminConsoleTests
     {
-        const string VrsCategory = @"KFXREGISTRY\Registry\HKEY_LOCAL_MACHINE\Software\Galtarix\VirtualRescan";
-        const string NoDeviceHealth = "[KFXREGISTRY\\Registry\\HKEY_CURRENT_USER\\Software\\Galtarix\\Condor\\V1.0\\Settings]\nNODEVICEHEALTH=1\n";
-        static readonly string Bin = Path.GetDirectoryName(typeof(AdminConsoleTests).Assembly.Location);
-        static readonly string Folder = Path.Combine(Path.GetTempPath(), "adminconsole-tests-" + Guid.NewGuid().ToString("N"));
-        static readonly string Store = Path.Combine(Folder, "VRSConfig.ini");
-        static readonly string Settings = Path.Combine(Folder, "config", "Galtarix", "VRS", "AdministrationConsole.xml");
-        static readonly string Log = Path.Combine(Folder, "data", "Galtarix", "VRS", "Logs", "GaltarixVRSAdministrationConsole.log");
-
-        static AdminConsoleTests()
-        {
-            Directory.CreateDirectory(Folder);
-            File.WriteAllText(Path.Combine(Folder, "devicelist.txt"), "Acme|Acme FS-200|acme.pxl|1|1|1\n");
-            Environment.SetEnvironmentVariable("VRS_DEVICE_LIST", Path.Combine(Folder, "devicelist.txt"));
-            Environment.SetEnvironmentVariable("VRS_CONFIG_STORE", Store);
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Folder, "config"));
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Folder, "data"));
-        }
+        static readonly string Bin = ConsoleEnvironment.Bin;
+        static readonly string Store = ConsoleEnvironment.Store;
+        static readonly string Settings = ConsoleEnvironment.Settings;
+        static readonly string Log = ConsoleEnvironment.Log;
 
         public AdminConsoleTests()
         {
-            File.WriteAllText(Store, NoDeviceHealth);
+            ConsoleEnvironment.Reset(ConsoleEnvironment.NoDeviceHealth);
         }
 
         static string StoreText { get { return File.ReadAllText(Store); } }
@@ -65,7 +52,7 @@ namespace AdminConsole.Tests
             return System.Xml.Linq.XDocument.Load(Settings).Root.Element("AppState").Value;
         }
 
-        static int RunConsole(ModalDialogs dialogs, params string[] args)
+        internal static int RunConsole(ModalDialogs dialogs, params string[] args)
         {
             int result = -1;
             string[] commandLine = new string[args.Length + 1];
@@ -95,13 +82,13 @@ namespace AdminConsole.Tests
             }
         }
 
-        static void Select(AdminDialog dialog, string title)
+        internal static void Select(AdminDialog dialog, string title)
         {
             ListBox sections = Ui.Get<ListBox>(dialog, "m_sectionList");
             sections.SelectedItem = title;
         }
 
-        static Control VisiblePage(AdminDialog dialog)
+        internal static Control VisiblePage(AdminDialog dialog)
         {
             foreach (Control page in Ui.Get<Panel>(dialog, "m_pagePanel").Controls)
                 if (page.Visible)

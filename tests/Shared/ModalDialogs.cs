@@ -47,7 +47,11 @@ namespace TestSupport
 
         private void Drive()
         {
-            foreach (Form form in OpenForms())
+            // The newest form first: a box that a window opens while loading is answered before
+            // the window's own script runs.
+            List<Form> forms = OpenForms();
+            forms.Reverse();
+            foreach (Form form in forms)
             {
                 if (!form.Visible || m_seen.Contains(form))
                     continue;
