@@ -11,7 +11,7 @@ status=0
 rm -f bin/*.TestResults.xml
 for tests in bin/*.Tests.dll; do
     name=$(basename "$tests" .dll)
-    xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" "$tests" -parallel none -noshadow -noappdomain \
+    xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" "$tests" -parallel none -noshadow \
         -xml "bin/$name.TestResults.xml" || status=1
 done
 cat bin/*.TestResults.xml | awk '/<assembly /{

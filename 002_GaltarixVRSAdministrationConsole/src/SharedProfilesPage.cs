@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Drawing;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using Galtarix.VRS.Administration.Console.VRSRepository;
 
@@ -56,7 +57,7 @@ namespace Galtarix.VRS.Administration.Console
             AddJob("Publish Training Data", 5, () => { string m; Show(m_proxy.PublishTrainingData(Scanner, out m), m); });
 
             m_proxy = VRSRepositoryServiceProxy.CreateInstance();
-            m_proxy.Initialize(VRSRepositoryUtilities.GetInstallationType());
+            OutsideUiContext(() => m_proxy.Initialize(VRSRepositoryUtilities.GetInstallationType()));
             ReloadProfiles();
         }
 
@@ -71,11 +72,30 @@ namespace Galtarix.VRS.Administration.Console
             button.Click += delegate
             {
                 Cursor = Cursors.WaitCursor;
-                job();
+                OutsideUiContext(job);
                 Cursor = Cursors.Default;
                 ReloadProfiles();
             };
             Controls.Add(button);
+        }
+
+        /// <summary>
+        /// Runs a repository call without the window's synchronization context: Mono's service
+        /// client posts its completions to that context, which a call waiting on this thread
+        /// would never let run.
+        /// </summary>
+        private static void OutsideUiContext(MethodInvoker call)
+        {
+            SynchronizationContext context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
+            try
+            {
+                call();
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(context);
+            }
         }
 
         private string[] SelectedProfiles()
@@ -104,7 +124,7 @@ namespace Galtarix.VRS.Administration.Console
 
         public void Terminate()
         {
-            m_proxy.Terminate();
+            OutsideUiContext(m_proxy.Terminate);
         }
     }
 }

@@ -13,6 +13,7 @@ namespace AdminConsole.Tests
         public static readonly string Bin = Path.GetDirectoryName(typeof(ConsoleEnvironment).Assembly.Location);
         public static readonly string Folder = Path.Combine(Path.GetTempPath(), "adminconsole-tests-" + Guid.NewGuid().ToString("N"));
         public static readonly string Store = Path.Combine(Folder, "VRSConfig.ini");
+        public static readonly string ServiceTable = Path.Combine(Folder, "services.txt");
         public static readonly string DeviceHealthData = Path.Combine(Folder, "devhealth.txt");
         public static readonly string Settings = Path.Combine(Folder, "config", "Galtarix", "VRS", "AdministrationConsole.xml");
         public static readonly string Log = Path.Combine(Folder, "data", "Galtarix", "VRS", "Logs", "GaltarixVRSAdministrationConsole.log");
@@ -24,6 +25,7 @@ namespace AdminConsole.Tests
             Environment.SetEnvironmentVariable("VRS_DEVICE_LIST", Path.Combine(Folder, "devicelist.txt"));
             Environment.SetEnvironmentVariable("VRS_CONFIG_STORE", Store);
             Environment.SetEnvironmentVariable("DEVHEALTH_DATA", DeviceHealthData);
+            Environment.SetEnvironmentVariable("VRS_SERVICE_TABLE", ServiceTable);
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Folder, "config"));
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Folder, "data"));
         }
