@@ -67,11 +67,15 @@ namespace System.ServiceProcess
             m_entry = ServiceTable.Find(ServiceName);
         }
 
-        /// <summary>Runs the service's program (its PathName: the executable, then its arguments).</summary>
+        /// <summary>
+        /// Runs the service's program. Its PathName is the executable (quoted, or ending in ".exe",
+        /// or up to the first space), then the arguments.
+        /// </summary>
         public void Start()
         {
             string path = Entry.PathName.Trim(), arguments = "";
-            int end = path.StartsWith("\"") ? path.IndexOf('"', 1) + 1 : path.IndexOf(".exe", StringComparison.OrdinalIgnoreCase) + 4;
+            int exe = path.IndexOf(".exe", StringComparison.OrdinalIgnoreCase);
+            int end = path.StartsWith("\"") ? path.IndexOf('"', 1) + 1 : exe >= 0 ? exe + 4 : path.IndexOf(' ');
             if (end > 0 && end < path.Length)
             {
                 arguments = path.Substring(end).Trim();

@@ -2,7 +2,7 @@
 // that shares scanner profiles (*.cps) and APC training data between VRS installations. It serves
 // the files of a folder (VRS_REPOSITORY_FOLDER, default ~/.galtarix/Repository) over WCF,
 // basicHttpBinding, streamed, at http://localhost:3581, and shows its service as running in the
-// service table while it runs. It runs until its standard input ends or it is stopped.
+// service table while it runs. It runs until it is stopped (its process ended).
 //
 // Paths are the client's, with '\' or '/'. A profile deleted by a user leaves a marker
 // <profiles folder>/<scanner>/.deleted/<profile>, which other installations read back to delete
@@ -12,6 +12,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.ServiceModel;
+using System.Threading;
 using ServiceControl;
 using VRSRepositoryServer.Services;
 
@@ -33,16 +34,14 @@ namespace VRSRepositoryServer
             {
                 host.AddServiceEndpoint(typeof(IVRSRepositoryService), binding, "");
                 host.Open();
-                SetState("Running", Process.GetCurrentProcess().Id);
+                SetRunning(Process.GetCurrentProcess().Id);
                 Console.WriteLine("Serving {0} at http://localhost:3581", RepositoryService.Root);
-                while (Console.In.ReadLine() != null)
-                {
-                }
-                SetState("Stopped", 0);
+                Thread.Sleep(Timeout.Infinite);
             }
         }
 
-        static void SetState(string state, int processId)
+        /// <summary>Records this process as the service's; the table counts it running while the process lives.</summary>
+        static void SetRunning(int processId)
         {
             ServiceEntry service = ServiceTable.Find(ServiceName) ?? new ServiceEntry
             {
@@ -51,7 +50,7 @@ namespace VRSRepositoryServer
                 PathName = "\"" + typeof(Program).Assembly.Location + "\"",
                 StartMode = "Auto"
             };
-            service.State = state;
+            service.State = "Running";
             service.ProcessID = processId;
             ServiceTable.Write(service);
         }

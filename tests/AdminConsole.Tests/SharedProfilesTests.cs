@@ -25,8 +25,7 @@ namespace AdminConsole.Tests
             ProcessStartInfo start = new ProcessStartInfo("mono", "VRSRepositoryServer.exe")
             {
                 WorkingDirectory = ConsoleEnvironment.Bin,
-                UseShellExecute = false,
-                RedirectStandardInput = true
+                UseShellExecute = false
             };
             start.EnvironmentVariables["VRS_REPOSITORY_FOLDER"] = Repository;
             start.EnvironmentVariables["VRS_SERVICE_TABLE"] = ConsoleEnvironment.ServiceTable;
@@ -38,7 +37,7 @@ namespace AdminConsole.Tests
 
         public void Dispose()
         {
-            m_server.StandardInput.Close();
+            m_server.Kill();
             m_server.WaitForExit();
         }
     }

@@ -75,11 +75,11 @@ namespace Galtarix.ServiceUtil
                             // For an unquoted path everything after the first ".exe" is treated as
                             // arguments; a path without ".exe" gives no parts and is skipped.
                             Int32 nExe = strSvcPath.IndexOf(".exe", StringComparison.OrdinalIgnoreCase);
-                            if(nExe + 4 == strSvcPath.Length)
+                            if((nExe >= 0) && (nExe + 4 == strSvcPath.Length))
                             {
                                 strParts = new String[]{strSvcPath};
                             }
-                            else if(nExe + 4 < strSvcPath.Length)
+                            else if((nExe >= 0) && (nExe + 4 < strSvcPath.Length))
                             {
                                 strParts = new String[]{strSvcPath.Substring(0,nExe + 4)};
                             }
