@@ -35,6 +35,11 @@ namespace GaltarixVRS.Common
             return MessageBox.Show(owner, Plain(message), caption, MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
+        public static DialogResult ShowException(IWin32Window owner, System.Exception exception)
+        {
+            return MessageBox.Show(owner, exception.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+        }
+
         public static DialogResult AskQuestion(IWin32Window owner, string message, string caption, MessageBoxDefaultButton defaultButton)
         {
             return MessageBox.Show(owner, Plain(message), caption, MessageBoxButtons.YesNo, MessageBoxIcon.Question, defaultButton);

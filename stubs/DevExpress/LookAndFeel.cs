@@ -1,5 +1,7 @@
 // Stands in for the DevExpress WinForms suite, namespace DevExpress.LookAndFeel: the look-and-feel settings
 // (members only as the product calls them). Styles and skin names are recorded, not drawn.
+using System.ComponentModel;
+
 namespace DevExpress.LookAndFeel
 {
     public enum LookAndFeelStyle { Style3D, Skin }
@@ -24,11 +26,33 @@ namespace DevExpress.LookAndFeel
             get { return UseDefaultLookAndFeel && this != Default ? Default.ActiveSkinName : skinName; }
         }
 
+        /// <summary>This setting's own skin name (Default's is the application-wide skin).</summary>
+        public string SkinName
+        {
+            get { return skinName; }
+            set { skinName = value ?? string.Empty; }
+        }
+
         public void SetSkinStyle(string skinName)
         {
             this.skinName = skinName ?? string.Empty;
             Style = LookAndFeelStyle.Skin;
             UseDefaultLookAndFeel = false;
         }
+    }
+
+    /// <summary>A component on a form that gives the application-wide look and feel (UserLookAndFeel.Default).</summary>
+    public class DefaultLookAndFeel : Component
+    {
+        public DefaultLookAndFeel()
+        {
+        }
+
+        public DefaultLookAndFeel(IContainer container)
+        {
+            container?.Add(this);
+        }
+
+        public UserLookAndFeel LookAndFeel => UserLookAndFeel.Default;
     }
 }

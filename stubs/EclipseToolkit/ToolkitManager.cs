@@ -1,5 +1,7 @@
 // Stand-in for the Eclipse scanning toolkit that hosts VRS: the settings objects the engine
-// hands to the product.
+// hands to the product, and the engine's own actions, which it reports on its standard output.
+using System;
+
 namespace Galtarix.Eclipse.Toolkit
 {
     /// <summary>The VRS engine's settings.</summary>
@@ -20,5 +22,11 @@ namespace Galtarix.Eclipse.Toolkit
         public static CondorSettings CondorSettings { get { return s_condorSettings; } }
 
         public static TrapSettings TrapSettings { get { return s_trapSettings; } }
+
+        /// <summary>The engine shows its preview window of the current page.</summary>
+        public static void ShowPreview()
+        {
+            Console.WriteLine("{0:HH:mm:ss} VRS preview shown", DateTime.Now);
+        }
     }
 }

@@ -27,9 +27,16 @@ namespace AdminConsole.Tests
             ConsoleEnvironment.Reset("");
             File.WriteAllText(ConsoleEnvironment.DeviceHealthData, Data);
             Environment.CurrentDirectory = ConsoleEnvironment.Bin;
+            StopAgents();
         }
 
         public void Dispose()
+        {
+            StopAgents();
+        }
+
+        /// <summary>Ends the agents running on this machine, so that each test starts its own.</summary>
+        static void StopAgents()
         {
             // Under Mono the agent's process is named after mono, so it is found by its command line.
             foreach (string folder in Directory.GetDirectories("/proc"))
