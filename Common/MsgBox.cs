@@ -25,6 +25,30 @@ namespace GaltarixVRS.Common
             return MessageBox.Show(Plain(message), caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
+        /// <summary>An error with the program's name as its caption.</summary>
+        public static DialogResult ShowError(IWin32Window owner, string message)
+        {
+            return MessageBox.Show(owner, Plain(message), Caption(), MessageBoxButtons.OK, MessageBoxIcon.Error);
+        }
+
+        /// <summary>An information with the program's name as its caption.</summary>
+        public static DialogResult ShowInfo(IWin32Window owner, string message)
+        {
+            return MessageBox.Show(owner, Plain(message), Caption(), MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+
+        /// <summary>A message with the given icon, buttons and default button, with the program's name as its caption.</summary>
+        public static DialogResult ShowMessage(IWin32Window owner, string message, MessageBoxIcon icon,
+                                               MessageBoxButtons buttons, MessageBoxDefaultButton defaultButton)
+        {
+            return MessageBox.Show(owner, Plain(message), Caption(), buttons, icon, defaultButton);
+        }
+
+        private static string Caption()
+        {
+            return Application.ProductName;
+        }
+
         public static DialogResult ShowWarning(IWin32Window owner, string message, string caption)
         {
             return MessageBox.Show(owner, Plain(message), caption, MessageBoxButtons.OK, MessageBoxIcon.Warning);

@@ -6,11 +6,20 @@ using DevExpress.XtraBars;
 
 namespace GaltarixVRS.Common
 {
-    /// <summary>The parts of a bar item's super tooltip.</summary>
+    /// <summary>
+    /// The parts of a bar item's super tooltip, shown in this order: the main text (Generic and
+    /// Main are one part), why the item or its value is disabled (Disabled and DisabledMessage are
+    /// one part), why the item is unavailable in the program's current state (ItemDisable), and a
+    /// closing line (Tail).
+    /// </summary>
     public enum SupertipType
     {
-        Generic,
-        Disabled
+        Generic = 0,
+        Main = Generic,
+        Disabled = 1,
+        DisabledMessage = Disabled,
+        ItemDisable = 2,
+        Tail = 3
     }
 
     /// <summary>
@@ -20,6 +29,11 @@ namespace GaltarixVRS.Common
     {
         private static readonly ConditionalWeakTable<BarItem, Dictionary<SupertipType, string>> s_barItemTips =
             new ConditionalWeakTable<BarItem, Dictionary<SupertipType, string>>();
+
+        private static readonly SupertipType[] s_partOrder =
+        {
+            SupertipType.Main, SupertipType.Disabled, SupertipType.ItemDisable, SupertipType.Tail
+        };
 
         /// <summary>
         /// Shows the text as the control's super tooltip.
@@ -38,7 +52,7 @@ namespace GaltarixVRS.Common
             Dictionary<SupertipType, string> parts = s_barItemTips.GetOrCreateValue(item);
             parts[type] = text;
             List<string> lines = new List<string>();
-            foreach (SupertipType part in System.Enum.GetValues(typeof(SupertipType)))
+            foreach (SupertipType part in s_partOrder)
                 if (parts.ContainsKey(part) && !string.IsNullOrEmpty(parts[part]))
                     lines.Add(parts[part]);
             item.SuperTip = SuperTip(lines);

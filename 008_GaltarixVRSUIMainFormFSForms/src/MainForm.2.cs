@@ -12,26 +12,17 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
     using DevExpress.XtraEditors.Repository;
 
     using GaltarixVRS.Common;
-    using GaltarixVRS.Utilities;
 
     using Galtarix.Eclipse.Toolkit;
     using Galtarix.Eclipse.Toolkit.Controllers;
     using Galtarix.Eclipse.Toolkit.Storage;
-    using Galtarix.VRS.FSC.Toolkit;
     using Galtarix.VRS.UI.CommandsManagerFS;
-    using Galtarix.VRS.UI.Common.Enum;
-    using Galtarix.VRS.UI.Common.Structures;
     using Galtarix.VRS.UI.Common.Utilities;
     using Galtarix.VRS.UI.DocumentManagerFS;
-    using Galtarix.VRS.UI.DocumentManagerFS.Enumeration;
-    using Galtarix.VRS.UI.JobBaseManager.JobMetadata;
-    using Galtarix.VRS.UI.JobBaseManager.Structure;
     using Galtarix.VRS.UI.MainFormFS.Properties;
     using Galtarix.VRS.UI.SingleImageManagerFS;
-    using Galtarix.VRS.UI.SingleImageManagerFS.UserControls;
     using Galtarix.VRS.UI.ScanManagerFS;
     using Galtarix.VRS.UI.ScanManagerFS.Enumeration;
-    using Galtarix.VRS.UI.ScanManagerFS.Structure;
     using Galtarix.VRS.UI.ThumbnailManagerFS;
    #endregion Using Directives
 

@@ -1,4 +1,3 @@
-using DevExpress.Images;
 using DevExpress.LookAndFeel;
 using DevExpress.Skins;
 using DevExpress.XtraBars;
@@ -9,13 +8,9 @@ using DevExpress.XtraEditors.Repository;
 using Galtarix.Eclipse.Toolkit;
 using Galtarix.VRS;
 using Galtarix.VRS.UI.Common.BatchViewer;
-using Galtarix.VRS.UI.Common.BatchViewer.EventArguments;
-using Galtarix.VRS.UI.Common.OEMBase;
-using Galtarix.VRS.UI.Common.Resources;
 using Galtarix.VRS.UI.Common.Utilities;
 using Galtarix.VRS.UI.CommandsManagerFS;
 using Galtarix.VRS.UI.DocumentManagerFS;
-using Galtarix.VRS.UI.MainFormFS.ConfigurationManager;
 using Galtarix.VRS.UI.MainFormFS.Properties;
 using Galtarix.VRS.UI.ScanManagerFS;
 using Galtarix.VRS.UI.SingleImageManagerFS;
@@ -26,9 +21,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using Galtarix.CPix;
 
-using Constants = Galtarix.VRS.UI.CommandsManagerFS.Constants;
+using Images = DevExpress.Utils.Images;
 
 namespace Galtarix.VRS.UI.MainFormFS.Forms
 {
@@ -422,8 +416,8 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
                 return;
             }
 
-            if (_scanMgr.Status != Enumeration.ScanStatusEnum.Ready &&
-                _scanMgr.Status != Enumeration.ScanStatusEnum.NoConnect)
+            if (_scanMgr.Status != ScanManagerFS.Enumeration.ScanStatusEnum.Ready &&
+                _scanMgr.Status != ScanManagerFS.Enumeration.ScanStatusEnum.NoConnect)
             {
                 _scanMgr.StopScan();
             }

@@ -6,31 +6,20 @@ using System.Windows.Forms;
 
 using DevExpress.Utils;
 using DevExpress.XtraBars;
-using DevExpress.XtraBars.Commands;
 using DevExpress.XtraBars.Ribbon;
-using DevExpress.XtraBars.Ribbon.View;
 using DevExpress.XtraEditors;
 
 using Galtarix.Eclipse.Toolkit;
 using Galtarix.Eclipse.Toolkit.Storage;
 using Galtarix.VRS.FSC.Shared;
 using Galtarix.VRS.UI.Common;
-using Galtarix.VRS.UI.Common.CommandsManager;
-using Galtarix.VRS.UI.Common.DocumentContext;
 using Galtarix.VRS.UI.Common.DocumentManager;
-using Galtarix.VRS.UI.Common.GroupContext;
 using Galtarix.VRS.UI.Common.JobBaseManager;
-using Galtarix.VRS.UI.Common.ScanManager;
-using Galtarix.VRS.UI.Common.SingleImageManager;
-using Galtarix.VRS.UI.Common.UIFramework;
 using Galtarix.VRS.UI.Common.Utilities;
-using Galtarix.VRS.UI.Common.ViewManager;
 using Galtarix.VRS.UI.MainFormFS.Properties;
 using GaltarixVRS.Common;
 
 using Galtarix.Vrs.Ocr;
-using Galtarix.VRS.BatchViewer;
-using Galtarix.VRS.ImageResources;
 
 namespace Galtarix.VRS.UI.MainFormFS.Forms
 {

@@ -14,23 +14,18 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraBars.Ribbon.ViewInfo;
 using DevExpress.LookAndFeel;
 
-using GaltarixVRS.BatchViewer;
 using Galtarix.VRS.FSC.Shared;
 
 using GaltarixVRS.Common;
 using GaltarixVRS;
 
-using Galtarix.VRS.UI.MainFormFS.ImageInfo;
 using Galtarix.VRS.UI.MainFormFS.Properties;
 using Galtarix.VRS.UI.Common.Utilities;
-using Galtarix.VRS.UI.Common.Utilities.DisplaySettings;
-using Galtarix.VRS.UI.Common.Utilities.Common;
 using Galtarix.VRS.UI.CommandsManagerFS;
 using Galtarix.VRS.UI.ScanManagerFS;
 using Galtarix.VRS.UI.DocumentManagerFS;
 using Galtarix.VRS.UI.ThumbnailManagerFS;
 using Galtarix.VRS.UI.SingleImageManagerFS;
-using GaltarixVRS.ImageResources;
 
 namespace Galtarix.VRS.UI.MainFormFS.Forms
 {
@@ -120,7 +115,7 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
                             this.SetEnable(this.m_disabledBarItemsDuringScannerSelected, false); //JIRA 3728
 							this.SetEnable(this.m_enabledBarItemsDuringScannerSelected, true);
 							this.barStaticItem_Statusbar_StatusMessage.Caption = Resources.StatusBar_Normal;
-                            this.SetSuperTip(this.m_actualDisabledBarItems, SupertipType.ItemDisable, string.Empty);   //JIRA 3728 erase supertip, after disable all elements
+                            SetSuperTip(this.m_actualDisabledBarItems, SupertipType.ItemDisable, string.Empty);   //JIRA 3728 erase supertip, after disable all elements
 							_scanMgr.ScanSettings.Enabled = true;
 						}
 						else if (e.OldState == ApplicationState.Scanning) 
@@ -252,6 +247,8 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
                         SetSuperTip(this.m_actualDisabledBarItems, SupertipType.ItemDisable, string.Empty); //JIRA 3728
 						break;
                     case ApplicationState.Scanning:
+                        _lastPageCount = 0;
+                        _startedPageCount = _documentManager.PageCount;
                         _scanMgr.ScanSettings.Enabled = false;
                         //JIRA 3728 only active for always visible branchs
                         this.m_actualDisabledBarItems = SetEnable(this.m_disabledBarItemsDuringScanning, false);

@@ -6,7 +6,6 @@ using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using Galtarix.VRS.FSC.Shared;
 using GaltarixVRS.Common;
-using Galtarix.VRS.UI.Common.OEMBase;
 using Galtarix.VRS.UI.Common.Utilities;
 
 namespace Galtarix.VRS.UI.MainFormFS.Forms

@@ -8,7 +8,6 @@ using System.Timers;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using Galtarix.VRS.FSC.Shared;
-using Galtarix.VRS.UI.Common.OEMBase;
 
 namespace Galtarix.VRS.UI.MainFormFS.Forms
 {

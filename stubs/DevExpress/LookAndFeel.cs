@@ -1,5 +1,7 @@
 // Stands in for the DevExpress WinForms suite, namespace DevExpress.LookAndFeel: the look-and-feel settings
-// (members only as the product calls them). Styles and skin names are recorded, not drawn.
+// (members only as the product calls them). Styles and skin names are recorded; the ribbon colours itself by
+// the skin of UserLookAndFeel.Default.
+using System;
 using System.ComponentModel;
 
 namespace DevExpress.LookAndFeel
@@ -8,11 +10,13 @@ namespace DevExpress.LookAndFeel
 
     /// <summary>
     /// A look-and-feel setting. Default is the application-wide one; each editor's Properties has its own,
-    /// which follows Default while UseDefaultLookAndFeel is on.
+    /// which follows Default while UseDefaultLookAndFeel is on. StyleChanged follows every change of the skin.
     /// </summary>
     public class UserLookAndFeel
     {
         private string skinName = string.Empty;
+
+        public event EventHandler StyleChanged;
 
         public static UserLookAndFeel Default { get; } = new UserLookAndFeel();
 
@@ -30,14 +34,37 @@ namespace DevExpress.LookAndFeel
         public string SkinName
         {
             get { return skinName; }
-            set { skinName = value ?? string.Empty; }
+            set { SetSkinName(value); }
         }
 
         public void SetSkinStyle(string skinName)
         {
-            this.skinName = skinName ?? string.Empty;
             Style = LookAndFeelStyle.Skin;
             UseDefaultLookAndFeel = false;
+            SetSkinName(skinName);
+        }
+
+        private void SetSkinName(string value)
+        {
+            value = value ?? string.Empty;
+            if (value == skinName)
+                return;
+            skinName = value;
+            OnStyleChanged();
+        }
+
+        internal void OnStyleChanged()
+        {
+            StyleChanged?.Invoke(this, EventArgs.Empty);
+        }
+    }
+
+    public static class LookAndFeelHelper
+    {
+        /// <summary>Tells everything that follows the application-wide look and feel to redraw.</summary>
+        public static void ForceDefaultLookAndFeelChanged()
+        {
+            UserLookAndFeel.Default.OnStyleChanged();
         }
     }
 

@@ -1,6 +1,7 @@
 // Stands in for the DevExpress WinForms suite, namespace DevExpress.XtraBars: the bar manager, bar items and
 // their links, and the popup menu (members only as the product calls them). A PopupMenu is shown as a real
-// WinForms ContextMenuStrip built from its links; toolbars themselves are not drawn.
+// WinForms ContextMenuStrip built from its links (see XtraBars.Menus.cs); docked toolbars are not drawn, the
+// ribbon and its status bar draw the links they hold (XtraBars.Ribbon*.cs).
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -8,6 +9,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.Utils;
+using DevExpress.XtraBars.Ribbon;
 
 namespace DevExpress.XtraBars
 {
@@ -70,6 +72,17 @@ namespace DevExpress.XtraBars
                 Add(item);
         }
 
+        /// <summary>The item with that Id, or null.</summary>
+        public BarItem FindById(int id)
+        {
+            foreach (BarItem item in this)
+            {
+                if (item.Id == id)
+                    return item;
+            }
+            return null;
+        }
+
         protected override void InsertItem(int index, BarItem item)
         {
             if (Contains(item))
@@ -123,10 +136,14 @@ namespace DevExpress.XtraBars
     /// <summary>
     /// Holds the bar items of a form. Customization switches are recorded; there is nothing to customize.
     /// BeginUpdate/EndUpdate (and BeginInit/EndInit) nest; OnUpdated runs when the outermost one ends.
+    /// ItemClick follows the ItemClick of every item in Items (and of items clicked through a link
+    /// collection this manager owns).
     /// </summary>
     public class BarManager : Component, ISupportInitialize
     {
         private int updateCount;
+
+        public event ItemClickEventHandler ItemClick;
 
         public BarManager()
         {
@@ -189,6 +206,11 @@ namespace DevExpress.XtraBars
         protected virtual void OnUpdated()
         {
         }
+
+        internal void RaiseItemClick(ItemClickEventArgs e)
+        {
+            ItemClick?.Invoke(this, e);
+        }
     }
 
     /// <summary>The place where docked toolbars would sit; it stays empty (toolbars are not drawn).</summary>
@@ -207,17 +229,33 @@ namespace DevExpress.XtraBars
     // Items and links. An item is one command; a link is one place where it appears (a menu, a sub-menu, later
     // a ribbon group). One item can have several links; Links lists them.
 
+    /// <summary>The item's small (16x16) and large (32x32) images; a change redraws the item's links.</summary>
     public class BarItemImageOptions
     {
-        public Image Image { get; set; }
+        private Image image;
+        private Image largeImage;
 
-        public Image LargeImage { get; set; }
+        internal event EventHandler Changed;
+
+        public Image Image
+        {
+            get => image;
+            set { image = value; Changed?.Invoke(this, EventArgs.Empty); }
+        }
+
+        public Image LargeImage
+        {
+            get => largeImage;
+            set { largeImage = value; Changed?.Invoke(this, EventArgs.Empty); }
+        }
     }
 
     /// <summary>
     /// A command. PerformClick (or a click on one of its links) raises ItemClick, after any change the item
-    /// makes on a click (a BarCheckItem changes its check first). Changing Caption, Enabled, Visibility or
-    /// SuperTip raises the assembly-internal Changed, for anything that draws the item.
+    /// makes on a click (a check button changes Down, a BarCheckItem its check, first), and then the ItemClick
+    /// of its BarManager (a RibbonControl's manager raises the ribbon's ItemClick). Changing Caption, Enabled,
+    /// Visibility, SuperTip, the images or any other shown property raises the assembly-internal Changed, so
+    /// every rendered link follows at once.
     /// </summary>
     public class BarItem : Component
     {
@@ -227,13 +265,20 @@ namespace DevExpress.XtraBars
         private bool enabled = true;
         private BarItemVisibility visibility = BarItemVisibility.Always;
         private SuperToolTip superTip;
+        private BarShortcut itemShortcut = BarShortcut.Empty;
+        private RibbonItemStyles ribbonStyle = RibbonItemStyles.All;
+        private BarItemLinkAlignment alignment;
 
         public BarItem()
         {
             Links = new ReadOnlyCollection<BarItemLink>(links);
+            ImageOptions.Changed += (sender, e) => OnChanged();
         }
 
         public event ItemClickEventHandler ItemClick;
+
+        /// <summary>A double click on one of the item's links (the first click of it is a click as well).</summary>
+        public event ItemClickEventHandler ItemDoubleClick;
 
         internal event EventHandler Changed;
 
@@ -250,7 +295,23 @@ namespace DevExpress.XtraBars
 
         public string Name { get; set; }
 
+        public object Tag { get; set; }
+
         public BarItemImageOptions ImageOptions { get; } = new BarItemImageOptions();
+
+        /// <summary>The small image (the same as ImageOptions.Image).</summary>
+        public Image Glyph
+        {
+            get => ImageOptions.Image;
+            set => ImageOptions.Image = value;
+        }
+
+        /// <summary>The large image, shown by large ribbon buttons (the same as ImageOptions.LargeImage).</summary>
+        public Image LargeGlyph
+        {
+            get => ImageOptions.LargeImage;
+            set => ImageOptions.LargeImage = value;
+        }
 
         public bool Enabled
         {
@@ -258,18 +319,39 @@ namespace DevExpress.XtraBars
             set { enabled = value; OnChanged(); }
         }
 
-        /// <summary>Never (and OnlyInCustomizing) keeps the item out of menus.</summary>
+        /// <summary>Never (and OnlyInCustomizing) keeps the item out of menus, ribbons and status bars.</summary>
         public BarItemVisibility Visibility
         {
             get => visibility;
             set { visibility = value; OnChanged(); }
         }
 
-        /// <summary>In menus its text is the entry's tooltip.</summary>
+        /// <summary>In menus its text is the entry's tooltip; in a ribbon or status bar the link's tooltip.</summary>
         public SuperToolTip SuperTip
         {
             get => superTip;
             set { superTip = value; OnChanged(); }
+        }
+
+        /// <summary>The key that clicks the item on a RibbonForm; BarShortcut.Empty for none.</summary>
+        public BarShortcut ItemShortcut
+        {
+            get => itemShortcut;
+            set { itemShortcut = value ?? BarShortcut.Empty; OnChanged(); }
+        }
+
+        /// <summary>How ribbon links show the item: Large is a tall button with the large image, otherwise a small row.</summary>
+        public RibbonItemStyles RibbonStyle
+        {
+            get => ribbonStyle;
+            set { ribbonStyle = value; OnChanged(); }
+        }
+
+        /// <summary>In a status bar, Right puts the item's link at the right end.</summary>
+        public BarItemLinkAlignment Alignment
+        {
+            get => alignment;
+            set { alignment = value; OnChanged(); }
         }
 
         /// <summary>The manager whose Items hold this item; setting it moves the item to that manager.</summary>
@@ -288,7 +370,7 @@ namespace DevExpress.XtraBars
         /// <summary>Every link to this item, in every link collection.</summary>
         public ReadOnlyCollection<BarItemLink> Links { get; }
 
-        /// <summary>True when menus show the item (Visibility Always or OnlyInRuntime).</summary>
+        /// <summary>True when menus and bars show the item (Visibility Always or OnlyInRuntime).</summary>
         internal bool IsShownAtRuntime =>
             Visibility == BarItemVisibility.Always || Visibility == BarItemVisibility.OnlyInRuntime;
 
@@ -304,10 +386,27 @@ namespace DevExpress.XtraBars
             OnClick(link);
         }
 
-        /// <summary>A click; derived items change their state first, then call this to raise ItemClick.</summary>
+        /// <summary>Raises ItemDoubleClick, as a double click on a link does.</summary>
+        public void PerformDoubleClick()
+        {
+            PerformDoubleClick(null);
+        }
+
+        internal void PerformDoubleClick(BarItemLink link)
+        {
+            ItemDoubleClick?.Invoke(this, new ItemClickEventArgs(this, link));
+        }
+
+        /// <summary>
+        /// A click; derived items change their state first, then call this to raise ItemClick and then the
+        /// manager's ItemClick (the item's own manager, or else the one owning the clicked link's collection).
+        /// </summary>
         protected virtual void OnClick(BarItemLink link)
         {
-            ItemClick?.Invoke(this, new ItemClickEventArgs(this, link));
+            ItemClickEventArgs e = new ItemClickEventArgs(this, link);
+            ItemClick?.Invoke(this, e);
+            BarManager target = Manager ?? link?.Collection?.OwnerManager;
+            target?.RaiseItemClick(e);
         }
 
         /// <summary>Makes the link that a link collection holds for this item; other item kinds may make their own.</summary>
@@ -342,6 +441,13 @@ namespace DevExpress.XtraBars
         }
     }
 
+    public enum BarItemLinkAlignment { Default, Left, Right }
+
+    /// <summary>
+    /// One appearance of an item in a link collection (a menu, a ribbon group, the quick access toolbar, a
+    /// status bar). ScreenBounds is where it is drawn now: the ribbon or status bar control that draws it, or
+    /// its entry in an open menu; Rectangle.Empty while it is not shown.
+    /// </summary>
     public class BarItemLink
     {
         protected internal BarItemLink(BarItem item)
@@ -351,10 +457,39 @@ namespace DevExpress.XtraBars
 
         public BarItem Item { get; }
 
+        public int ItemId => Item.Id;
+
         /// <summary>A separator before this link.</summary>
         public bool BeginGroup { get; set; }
 
+        /// <summary>The key tip letters of the link; kept, key tips are not shown.</summary>
+        public string KeyTip { get; set; } = string.Empty;
+
         public string Caption => Item.Caption;
+
+        /// <summary>The screen rectangle the link is drawn in; Rectangle.Empty while it is not shown.</summary>
+        public Rectangle ScreenBounds
+        {
+            get
+            {
+                if (View != null && !View.IsDisposed && View.Visible)
+                    return View.RectangleToScreen(View.ClientRectangle);
+                ToolStripItem entry = MenuEntry;
+                ToolStrip owner = entry?.Owner;
+                if (entry != null && !entry.IsDisposed && owner != null && !owner.IsDisposed && owner.Visible && entry.Visible)
+                    return owner.RectangleToScreen(entry.Bounds);
+                return Rectangle.Empty;
+            }
+        }
+
+        /// <summary>The collection holding this link.</summary>
+        internal BarItemLinkCollection Collection { get; set; }
+
+        /// <summary>The ribbon or status bar control drawing this link now, if any.</summary>
+        internal Control View { get; set; }
+
+        /// <summary>The entry of an open menu showing this link, if any.</summary>
+        internal ToolStripItem MenuEntry { get; set; }
 
         public override string ToString()
         {
@@ -363,12 +498,18 @@ namespace DevExpress.XtraBars
     }
 
     /// <summary>
-    /// The links of a menu, sub-menu or (later) ribbon group. Add(item) makes a link to the item; the item need
-    /// not be in any manager's Items. CollectionChanged tells whoever draws the links.
+    /// The links of a menu, sub-menu, ribbon group, quick access toolbar or status bar. Add(item) makes a link
+    /// to the item; the item need not be in any manager's Items. CollectionChanged (Element = the link; Refresh
+    /// with no element after Clear) tells whoever draws the links.
     /// </summary>
     public class BarItemLinkCollection : Collection<BarItemLink>
     {
         public event CollectionChangeEventHandler CollectionChanged;
+
+        /// <summary>Gives the manager whose ItemClick follows clicks on these links (a ribbon's, a menu's).</summary>
+        internal Func<BarManager> ManagerSource { get; set; }
+
+        internal BarManager OwnerManager => ManagerSource?.Invoke();
 
         public BarItemLink Add(BarItem item)
         {
@@ -383,9 +524,19 @@ namespace DevExpress.XtraBars
             return link;
         }
 
+        /// <summary>Adds a link with its key tip.</summary>
+        public BarItemLink Add(BarItem item, string keyTip)
+        {
+            BarItemLink link = item.CreateLink();
+            link.KeyTip = keyTip ?? string.Empty;
+            Add(link);
+            return link;
+        }
+
         protected override void InsertItem(int index, BarItemLink link)
         {
             base.InsertItem(index, link);
+            link.Collection = this;
             link.Item.AddLink(link);
             OnCollectionChanged(CollectionChangeAction.Add, link);
         }
@@ -394,6 +545,7 @@ namespace DevExpress.XtraBars
         {
             BarItemLink link = this[index];
             base.RemoveItem(index);
+            link.Collection = null;
             link.Item.RemoveLink(link);
             OnCollectionChanged(CollectionChangeAction.Remove, link);
         }
@@ -401,7 +553,10 @@ namespace DevExpress.XtraBars
         protected override void ClearItems()
         {
             foreach (BarItemLink link in this)
+            {
+                link.Collection = null;
                 link.Item.RemoveLink(link);
+            }
             base.ClearItems();
             OnCollectionChanged(CollectionChangeAction.Refresh, null);
         }
@@ -459,8 +614,106 @@ namespace DevExpress.XtraBars
         }
     }
 
+    public enum BarButtonStyle { Default, Check, DropDown, CheckDropDown }
+
+    /// <summary>
+    /// A button. ButtonStyle Check (or CheckDropDown, or GroupIndex > 0) makes it a check button: a click
+    /// changes Down before ItemClick is raised. DownChanged is raised on every change of Down, set from code or
+    /// by a click, and never when the value stays the same.
+    /// GroupIndex > 0 makes a radio group among the BarButtonItems of the same manager (a ribbon's Items):
+    /// a click makes the item Down (a Down one stays Down unless AllowAllUp), and an item becoming Down
+    /// releases the others of its group (each raising its DownChanged, before this item's).
+    /// DropDown and CheckDropDown show an arrow that opens DropDownControl (a PopupMenu, GalleryDropDown or
+    /// ApplicationMenu) under the link; ActAsDropDown makes the whole button open it.
+    /// </summary>
     public class BarButtonItem : BarItem
     {
+        private bool down;
+        private BarButtonStyle buttonStyle;
+        private PopupMenu dropDownControl;
+        private bool actAsDropDown;
+
+        public BarButtonItem()
+        {
+        }
+
+        /// <summary>Makes the item with that caption and adds it to manager.Items.</summary>
+        public BarButtonItem(BarManager manager, string caption)
+        {
+            Caption = caption;
+            manager?.Items.Add(this);
+        }
+
+        public event ItemClickEventHandler DownChanged;
+
+        public BarButtonStyle ButtonStyle
+        {
+            get => buttonStyle;
+            set { buttonStyle = value; OnChanged(); }
+        }
+
+        public bool Down
+        {
+            get => down;
+            set
+            {
+                if (value == down)
+                    return;
+                down = value;
+                if (down && GroupIndex > 0)
+                    ReleaseGroup();
+                OnChanged();
+                DownChanged?.Invoke(this, new ItemClickEventArgs(this, null));
+            }
+        }
+
+        /// <summary>0 = no group; the same positive value = one radio group within the manager.</summary>
+        public int GroupIndex { get; set; }
+
+        /// <summary>In a radio group, lets a click on the Down item release it.</summary>
+        public bool AllowAllUp { get; set; }
+
+        /// <summary>The menu or gallery the arrow opens.</summary>
+        public PopupMenu DropDownControl
+        {
+            get => dropDownControl;
+            set { dropDownControl = value; OnChanged(); }
+        }
+
+        /// <summary>True: a click anywhere on the button opens the drop-down (no ItemClick).</summary>
+        public bool ActAsDropDown
+        {
+            get => actAsDropDown;
+            set { actAsDropDown = value; OnChanged(); }
+        }
+
+        /// <summary>True for a check button (Check, CheckDropDown, or in a radio group).</summary>
+        internal bool IsCheckButton =>
+            ButtonStyle == BarButtonStyle.Check || ButtonStyle == BarButtonStyle.CheckDropDown || GroupIndex > 0;
+
+        /// <summary>True when the button shows an arrow for its drop-down.</summary>
+        internal bool HasDropDown =>
+            ButtonStyle == BarButtonStyle.DropDown || ButtonStyle == BarButtonStyle.CheckDropDown;
+
+        protected override void OnClick(BarItemLink link)
+        {
+            if (IsCheckButton)
+                Down = GroupIndex > 0 && !AllowAllUp ? true : !Down;
+            base.OnClick(link);
+        }
+
+        private void ReleaseGroup()
+        {
+            if (Manager == null)
+                return;
+            // A copy: a DownChanged handler may change the manager's items.
+            foreach (BarItem item in new List<BarItem>(Manager.Items))
+            {
+                BarButtonItem other = item as BarButtonItem;
+                if (other != null && other != this && other.GroupIndex == GroupIndex)
+                    other.Down = false;
+            }
+        }
     }
 
     /// <summary>
@@ -543,17 +796,40 @@ namespace DevExpress.XtraBars
         }
     }
 
-    /// <summary>An item that opens a sub-menu of its ItemLinks.</summary>
+    /// <summary>
+    /// An item that opens a sub-menu of its ItemLinks: in a menu a drop-down entry, in a ribbon or status bar
+    /// a button whose menu (Strip) opens under it.
+    /// </summary>
     public class BarSubItem : BarItem
     {
         public BarSubItem()
         {
             LinksPersistInfo = new LinksInfo(ItemLinks);
+            ItemLinks.ManagerSource = () => Manager;
         }
 
         public BarItemLinkCollection ItemLinks { get; } = new BarItemLinkCollection();
 
         public LinksInfo LinksPersistInfo { get; }
+
+        /// <summary>The menu last opened from a ribbon or status bar link of this item; null before the first.</summary>
+        public ContextMenuStrip Strip { get; private set; }
+
+        /// <summary>Opens the sub-menu with its top-left corner at the screen point.</summary>
+        internal void ShowMenu(Point screenPoint)
+        {
+            LinkMenu.DisposeStrip(Strip);
+            Strip = LinkMenu.NewStrip(Name);
+            Strip.Items.AddRange(LinkMenu.CreateEntries(ItemLinks));
+            Strip.Show(screenPoint);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                LinkMenu.DisposeStrip(Strip);
+            base.Dispose(disposing);
+        }
     }
 
     // ---------------------------------------------------------------------------------------------------------
@@ -569,20 +845,29 @@ namespace DevExpress.XtraBars
     /// A context menu of ItemLinks. ShowPopup raises BeforePopup (Cancel stops it), then builds a fresh
     /// ContextMenuStrip (Strip) from the current links and shows it: the caption header when ShowCaption, one
     /// entry per link whose item is shown at runtime (a separator before a BeginGroup link), sub-items as
-    /// drop-downs, check marks, disabled items disabled, the SuperTip text as tooltip. Clicking an entry calls
-    /// its item's PerformClick; the menu then closes, unless the item is a BarCheckItem whose
-    /// CloseSubMenuOnClick is false (the entries then show the new checks). CloseUp follows the closing.
+    /// drop-downs, check marks (BarCheckItem.Checked, a check button's Down), disabled items disabled, the
+    /// SuperTip text as tooltip, edit items as their editor and static items as text (see LinkMenu). The
+    /// entries follow every change of their items while the menu lives. Clicking an entry calls its item's
+    /// PerformClick (so the ItemClick of the item's manager, a ribbon's too, follows); the menu then closes,
+    /// unless the item is a BarCheckItem whose CloseSubMenuOnClick is false. CloseUp follows the closing.
+    /// Ribbon (or Manager) is the owner whose ItemClick follows clicks on links to items it does not hold.
     /// </summary>
     public class PopupMenu : Component, ISupportInitialize
     {
         public PopupMenu()
         {
             LinksPersistInfo = new LinksInfo(ItemLinks);
+            ItemLinks.ManagerSource = () => Ribbon?.Manager ?? Manager;
         }
 
         public PopupMenu(IContainer container) : this()
         {
             container?.Add(this);
+        }
+
+        public PopupMenu(BarManager manager) : this()
+        {
+            Manager = manager;
         }
 
         public event CancelEventHandler BeforePopup;
@@ -595,6 +880,9 @@ namespace DevExpress.XtraBars
 
         public BarManager Manager { get; set; }
 
+        /// <summary>The ribbon the menu belongs to.</summary>
+        public RibbonControl Ribbon { get; set; }
+
         public MenuAppearance MenuAppearance { get; } = new MenuAppearance();
 
         public string MenuCaption { get; set; } = string.Empty;
@@ -606,7 +894,7 @@ namespace DevExpress.XtraBars
         /// <summary>The strip last shown (null before the first ShowPopup): what the user sees.</summary>
         public ContextMenuStrip Strip { get; private set; }
 
-        public bool Visible => Strip != null && Strip.Visible;
+        public bool Visible => Strip != null && !Strip.IsDisposed && Strip.Visible;
 
         public void BeginInit()
         {
@@ -625,151 +913,36 @@ namespace DevExpress.XtraBars
                 return;
 
             HidePopup();
-            Strip?.Dispose();
-            Strip = BuildStrip();
+            LinkMenu.DisposeStrip(Strip);
+            Strip = CreateStrip();
+            Strip.Closed += (sender, e) => CloseUp?.Invoke(this, EventArgs.Empty);
             Strip.Show(screenPoint);
         }
 
         public void HidePopup()
         {
-            if (Strip != null && Strip.Visible)
+            if (Visible)
                 Strip.Close();
+        }
+
+        /// <summary>Builds the strip ShowPopup shows: the caption header, then the links' entries.</summary>
+        internal virtual ContextMenuStrip CreateStrip()
+        {
+            ContextMenuStrip strip = LinkMenu.NewStrip(Name);
+            if (ShowCaption)
+            {
+                strip.Items.Add(LinkMenu.CreateCaption(MenuCaption, MenuAppearance.MenuCaption));
+                strip.Items.Add(new ToolStripSeparator());
+            }
+            strip.Items.AddRange(LinkMenu.CreateEntries(ItemLinks));
+            return strip;
         }
 
         protected override void Dispose(bool disposing)
         {
             if (disposing)
-                Strip?.Dispose();
+                LinkMenu.DisposeStrip(Strip);
             base.Dispose(disposing);
-        }
-
-        private ContextMenuStrip BuildStrip()
-        {
-            ContextMenuStrip strip = new ContextMenuStrip { ShowItemToolTips = true, Name = Name };
-            if (ShowCaption)
-            {
-                strip.Items.Add(CreateCaption());
-                strip.Items.Add(new ToolStripSeparator());
-            }
-            strip.Items.AddRange(CreateEntries(ItemLinks));
-            strip.Closed += (sender, e) => CloseUp?.Invoke(this, EventArgs.Empty);
-            return strip;
-        }
-
-        private ToolStripItem CreateCaption()
-        {
-            AppearanceObject appearance = MenuAppearance.MenuCaption;
-            CaptionEntry caption = new CaptionEntry { Name = "MenuCaption", Text = MenuCaption };
-            caption.Font = appearance.Options.UseFont && appearance.Font != null
-                ? appearance.Font
-                : new Font(caption.Font, FontStyle.Bold);
-            bool centred = appearance.Options.UseTextOptions && appearance.TextOptions.HAlignment == HorzAlignment.Center;
-            caption.TextAlign = centred ? ContentAlignment.MiddleCenter : ContentAlignment.MiddleLeft;
-            return caption;
-        }
-
-        private ToolStripItem[] CreateEntries(BarItemLinkCollection links)
-        {
-            List<ToolStripItem> entries = new List<ToolStripItem>();
-            foreach (BarItemLink link in links)
-            {
-                if (!link.Item.IsShownAtRuntime)
-                    continue;
-                if (link.BeginGroup && entries.Count > 0)
-                    entries.Add(new ToolStripSeparator());
-                entries.Add(CreateEntry(link));
-            }
-            return entries.ToArray();
-        }
-
-        /// <summary>The menu entry of one link: a LinkEntry, or for a sub-item one holding the sub-menu.</summary>
-        protected virtual ToolStripItem CreateEntry(BarItemLink link)
-        {
-            LinkEntry entry = new LinkEntry(this, link);
-            BarSubItem subItem = link.Item as BarSubItem;
-            if (subItem != null)
-                entry.DropDownItems.AddRange(CreateEntries(subItem.ItemLinks));
-            return entry;
-        }
-
-        private void ClickEntry(BarItemLink link)
-        {
-            link.Item.PerformClick(link);
-            if (Strip != null && !Strip.IsDisposed && Strip.Visible)
-                UpdateEntries(Strip.Items);
-        }
-
-        private static void UpdateEntries(ToolStripItemCollection entries)
-        {
-            foreach (ToolStripItem entry in entries)
-            {
-                LinkEntry linkEntry = entry as LinkEntry;
-                if (linkEntry == null)
-                    continue;
-                linkEntry.UpdateFromItem();
-                UpdateEntries(linkEntry.DropDownItems);
-            }
-        }
-
-        /// <summary>
-        /// The caption header: a band across the menu with the caption, centred or left as TextAlign says
-        /// (drawn here: Mono draws a label in a menu left-aligned after the image margin).
-        /// </summary>
-        private class CaptionEntry : ToolStripLabel
-        {
-            protected override void OnPaint(PaintEventArgs e)
-            {
-                Rectangle band = new Rectangle(Point.Empty, Size);
-                e.Graphics.FillRectangle(SystemBrushes.ControlLight, band);
-                TextFormatFlags flags = TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine
-                    | (TextAlign == ContentAlignment.MiddleCenter ? TextFormatFlags.HorizontalCenter : TextFormatFlags.Left);
-                TextRenderer.DrawText(e.Graphics, Text, Font, Rectangle.Inflate(band, -4, 0), ForeColor, flags);
-            }
-        }
-
-        /// <summary>
-        /// The menu entry of one link (Tag = the link), showing the item's caption, image, check, enabled
-        /// state and SuperTip text. A click calls the item's PerformClick. The base click closes the whole menu
-        /// first (on Mono before Click is raised), so it is skipped for a BarCheckItem whose
-        /// CloseSubMenuOnClick is false: that menu stays open and its entries are updated.
-        /// </summary>
-        private class LinkEntry : ToolStripMenuItem
-        {
-            private readonly PopupMenu menu;
-
-            public LinkEntry(PopupMenu menu, BarItemLink link)
-            {
-                this.menu = menu;
-                Tag = link;
-                Name = link.Item.Name;
-                Image = link.Item.ImageOptions.Image;
-                UpdateFromItem();
-            }
-
-            private BarItem Item => ((BarItemLink)Tag).Item;
-
-            public void UpdateFromItem()
-            {
-                Text = Item.Caption;
-                Enabled = Item.Enabled;
-                Checked = Item is BarCheckItem && ((BarCheckItem)Item).Checked;
-                ToolTipText = Item.SuperTip?.ToText();
-            }
-
-            protected override void OnClick(EventArgs e)
-            {
-                if (!Enabled)
-                    return;
-                if (Item is BarSubItem)
-                {
-                    base.OnClick(e);
-                    return;
-                }
-                BarCheckItem checkItem = Item as BarCheckItem;
-                if (checkItem == null || checkItem.CloseSubMenuOnClick)
-                    base.OnClick(e);
-                menu.ClickEntry((BarItemLink)Tag);
-            }
         }
     }
 }
