@@ -5,6 +5,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Repository;
@@ -137,6 +138,15 @@ namespace DevExpress.XtraEditors
 
         /// <summary>Colours and font apply to the button; text options are kept.</summary>
         public AppearanceObject Appearance { get; } = new AppearanceObject();
+
+        /// <summary>F1 on the button: unhandled help goes on to the parent (Mono stops at the focused control).</summary>
+        protected override void OnHelpRequested(HelpEventArgs hevent)
+        {
+            base.OnHelpRequested(hevent);
+            if (!hevent.Handled && Parent != null)
+                typeof(Control).GetMethod("OnHelpRequested", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(Parent, new object[] { hevent });
+        }
     }
 
     /// <summary>

@@ -1,0 +1,348 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using ImageFormat = System.Drawing.Imaging.ImageFormat;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
+using DevExpress.LookAndFeel;
+using DevExpress.XtraBars;
+using DevExpress.XtraBars.Ribbon;
+using Galtarix.Eclipse.Toolkit;
+using Galtarix.Eclipse.Toolkit.Scanning;
+using Galtarix.VRS.FSC.Shared;
+using Galtarix.VRS.UI.CommandsManagerFS;
+using Galtarix.VRS.UI.Common.DocumentManager;
+using Galtarix.VRS.UI.MainFormFS.Forms;
+using GaltarixVRS.Common;
+using TestSupport;
+using Xunit;
+
+namespace ScanConsole.Tests
+{
+    /// <summary>
+    /// The scan console started as its Main starts it, over a device list, a VRS configuration store,
+    /// hopper folders and a settings folder of the test's own; the ribbon is driven as the user drives it.
+    /// </summary>
+    public class ScanConsoleTests
+    {
+        const string Machine = "[KFXREGISTRY\\Registry\\HKEY_LOCAL_MACHINE\\Software\\Galtarix\\VirtualRescan]\n";
+        static readonly string Folder = Path.Combine(Path.GetTempPath(), "scan-console-tests-" + Guid.NewGuid().ToString("N"));
+        static readonly string Store = Path.Combine(Folder, "VRSConfig.ini");
+        static readonly string Settings = Path.Combine(Folder, "config", "Galtarix", "VRS", "FastScanConsole");
+        static readonly string HelpLog = Path.Combine(Folder, "help.log");
+        private readonly ModalDialogs m_dialogs = new ModalDialogs();
+
+        static ScanConsoleTests()
+        {
+            Directory.CreateDirectory(Folder);
+            File.WriteAllText(Path.Combine(Folder, "devicelist.txt"),
+                "Acme|Acme FS-200|acme_fs200.pxl|1|1|1\nAcme|Acme FS-450|acme_fs450.pxl|1|0|4\nTessar|Tessar HV-90|tessar_hv90.scsi|1|1|3\n");
+            string viewer = Path.Combine(Folder, "viewer.sh");
+            File.WriteAllText(viewer, "#!/bin/sh\necho \"$@\" > " + HelpLog + "\n");
+            Process.Start("chmod", "+x " + viewer).WaitForExit();
+            Environment.SetEnvironmentVariable("VRS_DEVICE_LIST", Path.Combine(Folder, "devicelist.txt"));
+            Environment.SetEnvironmentVariable("VRS_CONFIG_STORE", Store);
+            Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", viewer);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Folder, "config"));
+        }
+
+        public ScanConsoleTests()
+        {
+            File.WriteAllText(Store, Machine + "DefaultScanner=Acme FS-200\n");
+            if (Directory.Exists(Settings))
+                Directory.Delete(Settings, true);
+            Hopper(2);
+            m_dialogs.Answer = text => text.Contains("Do you want to save") ? DialogResult.No : DialogResult.OK;
+        }
+
+        /// <summary>Fills a fresh hopper folder with sheets: white pages with a red band.</summary>
+        static void Hopper(int sheets)
+        {
+            string hopper = Path.Combine(Folder, "hopper-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(hopper);
+            for (int i = 1; i <= sheets; i++)
+            {
+                using (Bitmap sheet = new Bitmap(170, 220))
+                using (Graphics g = Graphics.FromImage(sheet))
+                {
+                    g.Clear(Color.White);
+                    g.FillRectangle(Brushes.Red, 0, 0, 170, 110);
+                    sheet.Save(Path.Combine(hopper, "sheet" + i.ToString("00") + ".png"), ImageFormat.Png);
+                }
+            }
+            Environment.SetEnvironmentVariable("VRS_HOPPER", hopper);
+        }
+
+        /// <summary>
+        /// Runs the console's Main, as a new process would (its settings loaded afresh), and the script
+        /// on its window once the start's own scan has ended; closing the window ends Main.
+        /// </summary>
+        void Start(Action<MainForm> script)
+        {
+            typeof(FscApplicationSettings).GetField("s_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            MethodInfo main = typeof(MainForm).Assembly.GetType("Galtarix.VRS.UI.MainFormFS.Program")
+                .GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static);
+            Exception failure = null;
+            m_dialogs.On<MainForm>(form =>
+            {
+                System.Windows.Forms.Timer started = new System.Windows.Forms.Timer { Interval = 100 };
+                DateTime end = DateTime.Now.AddSeconds(60);
+                started.Tick += delegate
+                {
+                    if (!form.IsDisposed && DateTime.Now < end && (Scanner(form).IsScanning ||
+                        State(form) != ApplicationState.ScannerSelected || !Status(form).StartsWith("Scan completed") ||
+                        LoopContext().MainForm != form))
+                        return;
+                    started.Dispose();
+                    try
+                    {
+                        Assert.True(DateTime.Now < end, "the start's scan did not end: " + Status(form));
+                        script(form);
+                    }
+                    catch (Exception e)
+                    {
+                        failure = e;
+                    }
+                    form.Close();
+                };
+                started.Start();
+            });
+            m_dialogs.Run(() => main.Invoke(null, null));
+            foreach (Form open in Application.OpenForms.Cast<Form>().ToList())
+                open.Close();
+            if (failure != null)
+                ExceptionDispatchInfo.Capture(failure).Throw();
+        }
+
+        /// <summary>
+        /// The context of the message loop that runs now: a message box's loop can still run a tick
+        /// after the box closed, and a window closed from there leaves Mono's main loop without its quit.
+        /// </summary>
+        static ApplicationContext LoopContext()
+        {
+            Type thread = typeof(Application).GetNestedType("MWFThread", BindingFlags.NonPublic);
+            object current = thread.GetProperty("Current", BindingFlags.Public | BindingFlags.Static).GetValue(null);
+            return (ApplicationContext)thread.GetProperty("Context").GetValue(current);
+        }
+
+        static void WaitFor(Func<bool> condition)
+        {
+            DateTime end = DateTime.Now.AddSeconds(30);
+            while (!condition())
+            {
+                Assert.True(DateTime.Now < end, "timed out");
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        static T Item<T>(MainForm form, string name)
+        {
+            return Ui.Get<T>(form, name);
+        }
+
+        static BarItem Button(MainForm form, string name)
+        {
+            return Item<BarItem>(form, name);
+        }
+
+        static string Status(MainForm form)
+        {
+            return Item<BarStaticItem>(form, "barStaticItem_Statusbar_StatusMessage").Caption;
+        }
+
+        static Galtarix.VRS.UI.ScanManagerFS.VscScanManager Scanner(MainForm form)
+        {
+            return Item<Galtarix.VRS.UI.ScanManagerFS.VscScanManager>(form, "_scanMgr");
+        }
+
+        static ApplicationState State(MainForm form)
+        {
+            return Item<Commands>(form, "_commandsManager").GetCurrentApplicationState();
+        }
+
+        static DocumentBase Document(MainForm form)
+        {
+            return Item<DocumentBase>(form, "_documentManager");
+        }
+
+        /// <summary>Clicks a scan button and waits for the scan to end.</summary>
+        static void Scan(MainForm form, string button)
+        {
+            Button(form, button).PerformClick();
+            WaitFor(() => !Scanner(form).IsScanning && State(form) == ApplicationState.ScannerSelected);
+        }
+
+        [Fact]
+        public void Start_ShowsTheRibbonAndScansTheHopperWithTheScannerTheAdminServicesName()
+        {
+            Start(form =>
+            {
+                RibbonControl ribbon = Item<RibbonControl>(form, "ribbon");
+                Assert.Equal(new[] { "Home", "Scan Settings", "Resources" }, ribbon.Pages.Cast<RibbonPage>().Select(p => p.Text));
+                Assert.Contains("Scan", ribbon.Pages[0].Groups.Cast<RibbonPageGroup>().Select(g => g.Text));
+                Assert.NotEmpty(ribbon.Toolbar.ItemLinks);
+                Assert.Contains("Acme FS-200", Item<BarStaticItem>(form, "barStaticItem_Statusbar_ScannerName").Caption);
+                Assert.Equal("Scan completed: 2 pages scanned.", Status(form));
+                Assert.Equal(2, Document(form).PageCount);
+            });
+            Assert.Contains(m_dialogs.Messages, m => m.Contains("Do you want to save"));
+        }
+
+        [Fact]
+        public void Start_WithoutAConfiguredScanner_ClosesTheWindow()
+        {
+            File.WriteAllText(Store, Machine);
+            bool scripted = false;
+            Start(form => scripted = true);
+            Assert.False(scripted);
+            Assert.Empty(m_dialogs.Messages);
+        }
+
+        [Fact]
+        public void Scan_WithAnEmptyHopper_ShowsTheNoPaperError()
+        {
+            Hopper(0);
+            Start(form => Assert.Equal(0, Document(form).PageCount));
+            Assert.Contains(m_dialogs.Captions, text => text.StartsWith("No paper in the hopper"));
+        }
+
+        [Fact]
+        public void ScanOneScanAllAndStop_CountThePagesInTheStatusBar()
+        {
+            Start(form =>
+            {
+                Button(form, "barButtonItem_ScanSettings_Sides_BothSides").PerformClick();
+                Scan(form, "barButtonItem_Home_Scan_ScanOne");
+                Assert.Equal("Scan completed: 2 pages scanned.", Status(form));
+                Assert.Equal(4, Document(form).PageCount);
+
+                Hopper(30);
+                Button(form, "barButtonItem_Home_Scan_ScanAll").PerformClick();
+                WaitFor(() => Document(form).PageCount > 4);
+                Scan(form, "barButtonItem_Home_Scan_Stop");
+                Assert.InRange(Document(form).PageCount, 5, 9);
+            });
+        }
+
+        [Fact]
+        public void ScanAll_StopsAtTheDemoCap()
+        {
+            Hopper(12);
+            Start(form =>
+            {
+                Assert.Equal(DocumentManagerDemoCap, Document(form).PageCount);
+                Assert.Equal("Scan completed: 10 pages scanned.", Status(form));
+            });
+            Assert.Contains(m_dialogs.Messages, m => m.Contains("demo version"));
+        }
+
+        const int DocumentManagerDemoCap = 10;
+
+        [Fact]
+        public void ScanSettings_ChangeTheNextScanAndAreKeptForTheNextStart()
+        {
+            Start(form =>
+            {
+                Button(form, "barButtonItem_ScanSettings_OutputColor_Color").PerformClick();
+                Item<BarEditItem>(form, "barEditItem_ScanSettings_Resolution_DPI").EditValue = 300;
+                GalleryDropDown papers = Item<GalleryDropDown>(form, "galleryDropDown_ScanSettings_Paper_PaperSetup");
+                Ui.Call(papers, "ClickGalleryItem", papers.Gallery.Groups.Cast<GalleryItemGroup>()
+                    .SelectMany(g => g.Items.Cast<GalleryItem>()).First(i => i.Caption.StartsWith("A5")));
+                Scan(form, "barButtonItem_Home_Scan_ScanOne");
+
+                PageBase page = Document(form).Pages.Last();
+                Assert.Equal(ColorMode.Color, page.Color);
+                Assert.Equal(300, page.Dpi);
+                Assert.Equal(new Size(1748, 2480), page.PixelSize);
+                // The 170 px sheet (96 dpi) is 531 px wide at 300 dpi, its red band 344 px high.
+                using (Bitmap image = page.LoadImage())
+                    Assert.Equal(Color.FromArgb(255, 0, 0).ToArgb(), image.GetPixel(500, 300).ToArgb());
+            });
+            Start(form =>
+            {
+                Assert.True(((BarButtonItem)Button(form, "barButtonItem_ScanSettings_OutputColor_Color")).Down);
+                Assert.Equal(300, Convert.ToInt32(Item<BarEditItem>(form, "barEditItem_ScanSettings_Resolution_DPI").EditValue));
+                Assert.Equal(ColorMode.Color, Document(form).Pages[0].Color);
+                Assert.Equal(new Size(1748, 2480), Document(form).Pages[0].PixelSize);
+            });
+        }
+
+        [Fact]
+        public void Flatbed_TurnsOffBothSidesAndLongPaper()
+        {
+            Start(form =>
+            {
+                Button(form, "barButtonItem_ScanSettings_Feeder_Flatbed").PerformClick();
+                Assert.False(Button(form, "barButtonItem_ScanSettings_Sides_BothSides").Enabled);
+                Assert.False(Button(form, "barButtonItem_ScanSettings_Paper_LongPaper").Enabled);
+                Hopper(3);
+                Scan(form, "barButtonItem_Home_Scan_ScanAll");
+                Assert.Equal(3, Document(form).PageCount);
+            });
+        }
+
+        [Fact]
+        public void SelectScanner_ListsTheInstalledScannersAndTheNameOpensTheAdvancedDialog()
+        {
+            string[] listed = null;
+            m_dialogs.On<ScannerSelectionDialog>(dialog =>
+            {
+                ListBox list = (ListBox)dialog.Controls.Find("listBoxScanners", false)[0];
+                listed = list.Items.Cast<string>().ToArray();
+                dialog.SelectedScanner = "Tessar HV-90";
+                dialog.DialogResult = DialogResult.OK;
+            });
+            string advanced = null;
+            m_dialogs.On<AdvancedScannerDialog>(dialog =>
+            {
+                advanced = dialog.Text;
+                dialog.DialogResult = DialogResult.OK;
+            });
+            Start(form =>
+            {
+                Button(form, "barButtonItem_Home_Scanner_Select").PerformClick();
+                Assert.Contains("Tessar HV-90", Item<BarStaticItem>(form, "barStaticItem_Statusbar_ScannerName").Caption);
+                Item<BarStaticItem>(form, "barStaticItem_Statusbar_ScannerName").PerformDoubleClick();
+            });
+            Assert.Equal(new[] { "Acme FS-200", "Tessar HV-90" }, listed);
+            Assert.Contains("Tessar HV-90", advanced);
+        }
+
+        [Fact]
+        public void AboutHelp_TheThemeAndTheQuickAccessToolbar_AreKeptAcrossStarts()
+        {
+            m_dialogs.On<OEMAboutDialog>(dialog =>
+            {
+                Control button = dialog.Controls.Find("simpleButtonClose", false)[0];
+                Message f1 = Message.Create(button.Handle, 0x0053 /* WM_HELP */, IntPtr.Zero, IntPtr.Zero);
+                Ui.Call(button, "WndProc", f1);
+                dialog.DialogResult = DialogResult.OK;
+            });
+            Start(form =>
+            {
+                Button(form, "barButtonItem_Resources_Support_About").PerformClick();
+                SkinRibbonGalleryBarItem themes = Item<SkinRibbonGalleryBarItem>(form, "barSkinGallery_Resources_Theme");
+                Ui.Call(themes, "ClickGalleryItem", themes.Gallery.Groups.Cast<GalleryItemGroup>()
+                    .SelectMany(g => g.Items.Cast<GalleryItem>()).First(i => i.Caption == "Office 2010 Black"));
+                RibbonControl ribbon = Item<RibbonControl>(form, "ribbon");
+                ribbon.Toolbar.ItemLinks.Add(Button(form, "barButtonItem_Resources_Support_Help"));
+                ribbon.ToolbarLocation = RibbonQuickAccessToolbarLocation.Below;
+                form.Location = new Point(30, 40);
+            });
+            Assert.Contains("c_basics.html", File.ReadAllText(HelpLog));
+            Start(form =>
+            {
+                Assert.Equal("Office 2010 Black", UserLookAndFeel.Default.ActiveSkinName);
+                RibbonControl ribbon = Item<RibbonControl>(form, "ribbon");
+                Assert.Contains(ribbon.Toolbar.ItemLinks.Cast<BarItemLink>(), l => l.Item.Name == "barButtonItem_Resources_Support_Help");
+                Assert.Equal(RibbonQuickAccessToolbarLocation.Below, ribbon.ToolbarLocation);
+                Assert.Equal(new Point(30, 40), form.Location);
+            });
+        }
+    }
+}
