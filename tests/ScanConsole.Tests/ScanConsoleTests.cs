@@ -18,6 +18,8 @@ using Galtarix.VRS.UI.CommandsManagerFS;
 using Galtarix.VRS.UI.Common.DocumentManager;
 using Galtarix.VRS.UI.MainFormFS.Forms;
 using GaltarixVRS.Common;
+using GaltarixVRS.Common.UI;
+using Galtarix.VRS.UI.SingleImageManagerFS;
 using TestSupport;
 using Xunit;
 
@@ -337,12 +339,86 @@ namespace ScanConsole.Tests
             Assert.Contains("c_basics.html", File.ReadAllText(HelpLog));
             Start(form =>
             {
+                Button(form, "barButtonItem_Resources_Support_Help").PerformClick();
                 Assert.Equal("Office 2010 Black", UserLookAndFeel.Default.ActiveSkinName);
                 RibbonControl ribbon = Item<RibbonControl>(form, "ribbon");
                 Assert.Contains(ribbon.Toolbar.ItemLinks.Cast<BarItemLink>(), l => l.Item.Name == "barButtonItem_Resources_Support_Help");
                 Assert.Equal(RibbonQuickAccessToolbarLocation.Below, ribbon.ToolbarLocation);
                 Assert.Equal(new Point(30, 40), form.Location);
             });
+            WaitFor(() => File.ReadAllText(HelpLog).Contains("c_welcome.html"));
+        }
+
+        [Fact]
+        public void ViewsPagesAndZoomKeys_FollowTheStatusBar()
+        {
+            Hopper(3);
+            Start(form =>
+            {
+                DocumentBase document = Document(form);
+                Button(form, "barButtonItem_Statusbar_FirstPage").PerformClick();
+                Assert.Equal(1, document.CurrentPageNumber);
+                Button(form, "barButtonItem_Statusbar_NextPage").PerformClick();
+                Assert.Equal(2, document.CurrentPageNumber);
+                Button(form, "barButtonItem_Statusbar_LastPage").PerformClick();
+                Assert.Equal(3, document.CurrentPageNumber);
+                Item<BarEditItem>(form, "barEditItem_Statusbar_PageWindow").EditValue = "1";
+                Assert.Equal(1, document.CurrentPageNumber);
+
+                GaltarixRibbonStatusBar bar = Item<GaltarixRibbonStatusBar>(form, "galtarixRibbonStatusBar1");
+                bar.GetBarItem(DorvolinRibbonStatusBarControlEnum.SingleImageView).PerformClick();
+                GaltarixVSFSSIV viewer = Item<GaltarixVSFSSIV>(form, "viewer_singleImageViewer");
+                Assert.True(viewer.Visible);
+                int fitted = viewer.ImageViewer.ZoomScale;
+                Ui.Call(form, "ProcessCmdKey", Message.Create(viewer.Handle, 0x0100, (IntPtr)Keys.Add, IntPtr.Zero), Keys.Control | Keys.Add);
+                Assert.True(viewer.ImageViewer.ZoomScale > fitted);
+                bar.GetBarItem(DorvolinRibbonStatusBarControlEnum.ActualSize).PerformClick();
+                Assert.Equal(100, viewer.ImageViewer.ZoomScale);
+            });
+        }
+
+        [Fact]
+        public void DeleteAndImport_ChangeThePages()
+        {
+            Hopper(3);
+            Start(form =>
+            {
+                DocumentBase document = Document(form);
+                Button(form, "barButtonItem_Statusbar_FirstPage").PerformClick();
+                string first = document.CurrentPage.OutputFileName;
+                Button(form, "barButtonItem_Home_File_Delete").PerformClick();
+                Assert.Equal(2, document.PageCount);
+                Assert.False(File.Exists(first));
+
+                var import = Item<Commands>(form, "_commandsManager").Import(Directory.GetFiles(Environment.GetEnvironmentVariable("VRS_HOPPER")));
+                WaitFor(() => import.IsCompleted && State(form) == ApplicationState.ScannerSelected);
+                Assert.Equal(5, document.PageCount);
+            });
+        }
+
+        [Fact]
+        public void Save_WritesTheDocumentNamedInTheSaveAsFormAndCloses()
+        {
+            string output = Path.Combine(Folder, "output-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(output);
+            Environment.SetEnvironmentVariable("FSC_OUTPUT_APPTYPE", "FastScanWPF");
+            Environment.SetEnvironmentVariable("FSC_OUTPUT_PATH", output);
+            m_dialogs.On<SaveAsForm>(save =>
+            {
+                save.FileName = "Batch";
+                Ui.Click(save, "btnOK");
+            });
+            try
+            {
+                Start(form => Button(form, "barButtonItem_Home_File_SaveAll").PerformClick());
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("FSC_OUTPUT_APPTYPE", null);
+                Environment.SetEnvironmentVariable("FSC_OUTPUT_PATH", null);
+            }
+            Assert.Contains("/Count 2", File.ReadAllText(Path.Combine(output, "Batch.pdf")));
+            Assert.DoesNotContain(m_dialogs.Messages, m => m.Contains("Do you want to save"));
         }
     }
 }
