@@ -44,7 +44,7 @@ namespace ScanConsole.Tests
             File.WriteAllText(Path.Combine(Folder, "devicelist.txt"),
                 "Acme|Acme FS-200|acme_fs200.pxl|1|1|1\nAcme|Acme FS-450|acme_fs450.pxl|1|0|4\nTessar|Tessar HV-90|tessar_hv90.scsi|1|1|3\n");
             string viewer = Path.Combine(Folder, "viewer.sh");
-            File.WriteAllText(viewer, "#!/bin/sh\necho \"$@\" > " + HelpLog + "\n");
+            File.WriteAllText(viewer, "#!/bin/sh\necho \"$@\" >> " + HelpLog + "\n");
             Process.Start("chmod", "+x " + viewer).WaitForExit();
             Environment.SetEnvironmentVariable("VRS_DEVICE_LIST", Path.Combine(Folder, "devicelist.txt"));
             Environment.SetEnvironmentVariable("VRS_CONFIG_STORE", Store);
@@ -340,13 +340,15 @@ namespace ScanConsole.Tests
             Start(form =>
             {
                 Button(form, "barButtonItem_Resources_Support_Help").PerformClick();
+                Ui.Call(form, "ProcessCmdKey", Message.Create(form.Handle, 0x0100, (IntPtr)Keys.F1, IntPtr.Zero), Keys.F1);
                 Assert.Equal("Office 2010 Black", UserLookAndFeel.Default.ActiveSkinName);
                 RibbonControl ribbon = Item<RibbonControl>(form, "ribbon");
                 Assert.Contains(ribbon.Toolbar.ItemLinks.Cast<BarItemLink>(), l => l.Item.Name == "barButtonItem_Resources_Support_Help");
                 Assert.Equal(RibbonQuickAccessToolbarLocation.Below, ribbon.ToolbarLocation);
                 Assert.Equal(new Point(30, 40), form.Location);
             });
-            WaitFor(() => File.ReadAllText(HelpLog).Contains("c_welcome.html"));
+            // F1 on the Home page: the topic of the first page.
+            WaitFor(() => File.ReadAllText(HelpLog).Contains("c_welcome.html") && File.ReadAllText(HelpLog).Contains("c_scansettingstab.html"));
         }
 
         [Fact]
