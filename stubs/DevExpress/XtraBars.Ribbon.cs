@@ -112,18 +112,12 @@ namespace DevExpress.XtraBars.Ribbon
         /// <summary>
         /// An enabled, shown ribbon item whose ItemShortcut is the key is clicked (ribbon ItemClick follows).
         /// While the user types in a text box, combo box or number box, keys without Ctrl or Alt (other than
-        /// F1-F24) stay with that editor. F1 that no item takes asks the form for help, as the focused
-        /// control's unhandled help request reaches its form under Windows (Mono gives it to that control alone).
+        /// F1-F24) stay with that editor.
         /// </summary>
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
             if (ribbon != null && !IsEditorKey(keyData) && ribbon.ProcessShortcut(keyData))
                 return true;
-            if (keyData == Keys.F1)
-            {
-                OnHelpRequested(new HelpEventArgs(MousePosition));
-                return true;
-            }
             return base.ProcessCmdKey(ref msg, keyData);
         }
 

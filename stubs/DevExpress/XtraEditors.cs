@@ -5,7 +5,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Repository;
@@ -69,6 +68,20 @@ namespace DevExpress.XtraEditors
         }
 
         public AppearanceObject Appearance { get; } = new AppearanceObject();
+
+        /// <summary>
+        /// F1 asks the form for help, as the focused control's unhandled help request reaches its form under
+        /// Windows (Mono gives it to that control alone).
+        /// </summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            if (keyData == Keys.F1)
+            {
+                OnHelpRequested(new HelpEventArgs(MousePosition));
+                return true;
+            }
+            return base.ProcessCmdKey(ref msg, keyData);
+        }
     }
 
     public class XtraUserControl : UserControl
@@ -138,15 +151,6 @@ namespace DevExpress.XtraEditors
 
         /// <summary>Colours and font apply to the button; text options are kept.</summary>
         public AppearanceObject Appearance { get; } = new AppearanceObject();
-
-        /// <summary>F1 on the button: unhandled help goes on to the parent (Mono stops at the focused control).</summary>
-        protected override void OnHelpRequested(HelpEventArgs hevent)
-        {
-            base.OnHelpRequested(hevent);
-            if (!hevent.Handled && Parent != null)
-                typeof(Control).GetMethod("OnHelpRequested", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(Parent, new object[] { hevent });
-        }
     }
 
     /// <summary>

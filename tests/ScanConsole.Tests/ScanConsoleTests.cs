@@ -320,9 +320,7 @@ namespace ScanConsole.Tests
         {
             m_dialogs.On<OEMAboutDialog>(dialog =>
             {
-                Control button = dialog.Controls.Find("simpleButtonClose", false)[0];
-                Message f1 = Message.Create(button.Handle, 0x0053 /* WM_HELP */, IntPtr.Zero, IntPtr.Zero);
-                Ui.Call(button, "WndProc", f1);
+                Ui.Call(dialog, "ProcessCmdKey", Message.Create(dialog.Handle, 0x0100, (IntPtr)Keys.F1, IntPtr.Zero), Keys.F1);
                 dialog.DialogResult = DialogResult.OK;
             });
             Start(form =>
