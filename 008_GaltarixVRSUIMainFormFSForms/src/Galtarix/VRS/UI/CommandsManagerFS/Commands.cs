@@ -326,6 +326,28 @@ namespace Galtarix.VRS.UI.CommandsManagerFS
                 m_documentManager.GotoLastPage();
         }
 
+        /// <summary>The viewers' page keys: first, last, next or previous page; false for any other action.</summary>
+        public bool HandlePageKey(KeyboardAction action)
+        {
+            switch (action)
+            {
+                case KeyboardAction.GotoBeginOfDocument:
+                    GotoFirstPage();
+                    return true;
+                case KeyboardAction.GotoEndOfDocument:
+                    GotoLastPage();
+                    return true;
+                case KeyboardAction.GotoNextPage:
+                    GotoNextPage();
+                    return true;
+                case KeyboardAction.GotoPreviousPage:
+                    GotoPreviousPage();
+                    return true;
+                default:
+                    return false;
+            }
+        }
+
         /// <summary>Makes the page of that number (1-based) current; a number out of range is ignored.</summary>
         public void GotoPage(int pageNumber)
         {

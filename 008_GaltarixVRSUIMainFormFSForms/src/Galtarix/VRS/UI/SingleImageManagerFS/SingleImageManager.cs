@@ -60,20 +60,10 @@ namespace Galtarix.VRS.UI.SingleImageManagerFS
         {
             if (m_commands == null)
                 return false;
+            if (m_commands.HandlePageKey(action))
+                return true;
             switch (action)
             {
-                case KeyboardAction.GotoBeginOfDocument:
-                    m_commands.GotoFirstPage();
-                    return true;
-                case KeyboardAction.GotoEndOfDocument:
-                    m_commands.GotoLastPage();
-                    return true;
-                case KeyboardAction.GotoNextPage:
-                    m_commands.GotoNextPage();
-                    return true;
-                case KeyboardAction.GotoPreviousPage:
-                    m_commands.GotoPreviousPage();
-                    return true;
                 case KeyboardAction.ZoomIn:
                     m_viewer.ImageViewer.Zoom(true);
                     return true;
