@@ -309,8 +309,11 @@ namespace Galtarix.VRS.Administration.Console
                             }
                             else
                             {
-                                // Run the AdminDialog form
-                                Application.Run(frmAdminDialog);
+                                // Run the AdminDialog form; over the caller's window (the tray's), whose loop already runs
+                                if (aso.ParentWindow != null)
+                                    frmAdminDialog.ShowDialog(aso.ParentWindow);
+                                else
+                                    Application.Run(frmAdminDialog);
                                 // For a registration launch, the caller gets the OEM state as the
                                 // exit code instead of Exit's result.
                                 if (aso.Register)

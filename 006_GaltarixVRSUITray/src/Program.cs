@@ -33,27 +33,36 @@ namespace Galtarix.VRS.UI.Tray
             while ((line = Console.ReadLine()) != null && line.Trim() != "exit")
             {
                 string[] call = line.Split('|');
-                switch (call[0].Trim())
+                try
                 {
-                    case "alert":
-                        tray.ShowAlert(call[1], call.Length > 2 ? call[2] : "");
-                        break;
-                    case "tooltip":
-                        tray.UpdateVrsTrayTooltip(call[1], call.Length > 2 ? call[2] : "",
-                            call.Length > 3 ? (VrsTrayBalloonTipIconType)Enum.Parse(typeof(VrsTrayBalloonTipIconType), call[3], true) : VrsTrayBalloonTipIconType.Info);
-                        break;
-                    case "theme":
-                        ui.Send(state => tray.SetThemes(call[1]), null);
-                        break;
-                    case "hide":
-                        ui.Send(state => tray.HideVrsTray(), null);
-                        break;
-                    case "show":
-                        ui.Send(state => tray.ShowVrsTray(), null);
-                        break;
-                    default:
-                        Console.Error.WriteLine("Unknown call: " + line);
-                        break;
+                    switch (call[0].Trim())
+                    {
+                        case "alert":
+                            tray.ShowAlert(call[1], call.Length > 2 ? call[2] : "");
+                            break;
+                        case "tooltip":
+                            tray.UpdateVrsTrayTooltip(call[1], call.Length > 2 ? call[2] : "",
+                                call.Length > 3 ? (VrsTrayBalloonTipIconType)Enum.Parse(typeof(VrsTrayBalloonTipIconType), call[3], true) : VrsTrayBalloonTipIconType.Info);
+                            break;
+                        case "theme":
+                            string skin = call[1];
+                            ui.Send(state => tray.SetThemes(skin), null);
+                            break;
+                        case "hide":
+                            ui.Send(state => tray.HideVrsTray(), null);
+                            break;
+                        case "show":
+                            ui.Send(state => tray.ShowVrsTray(), null);
+                            break;
+                        default:
+                            Console.Error.WriteLine("Unknown call: " + line);
+                            break;
+                    }
+                }
+                catch (Exception e) when (e is IndexOutOfRangeException || e is ArgumentException)
+                {
+                    // A line with a missing field or an unknown icon name is reported like an unknown call.
+                    Console.Error.WriteLine("Malformed call: " + line);
                 }
             }
             ui.Send(state =>

@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.IO.Pipes;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using DevExpress.LookAndFeel;
@@ -174,19 +177,54 @@ namespace Tray.Tests
         }
 
         [Fact]
-        public void Admin_console_runs_in_the_tray_and_help_opens_the_help_page()
+        public void Admin_console_from_the_menu_returns_to_the_running_tray()
         {
-            string section = null;
-            ModalDialogs dialogs = new ModalDialogs();
-            dialogs.On<AdminDialog>(dialog =>
+            // The tray's own start, with its message loop; the engine's calls are written through a pipe.
+            m_tray.Dispose();
+            MethodInfo main = typeof(VrsTrayManager).Assembly.GetType("Galtarix.VRS.UI.Tray.Program")
+                .GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static);
+            List<string> seen = new List<string>();
+            NotifyIcon icon = null;
+            using (AnonymousPipeServerStream engine = new AnonymousPipeServerStream(PipeDirection.Out))
+            using (AnonymousPipeClientStream input = new AnonymousPipeClientStream(PipeDirection.In, engine.ClientSafePipeHandle))
             {
-                section = Ui.Get<string>(dialog, "m_currentSection");
-                dialog.Close();
-            });
-            BarButtonItem admin = Item<BarButtonItem>("barButtonItem_LaunchAdminConsole");
-            dialogs.Run(admin.PerformClick);
-            Assert.Equal(AdminDialog.SectionDeviceHealth, section);
-            Assert.True(admin.Enabled);
+                StreamWriter calls = new StreamWriter(engine) { AutoFlush = true };
+                System.Console.SetIn(new StreamReader(input));
+                ModalDialogs dialogs = new ModalDialogs();
+                dialogs.On<AdminDialog>(dialog =>
+                {
+                    seen.Add(Ui.Get<string>(dialog, "m_currentSection"));
+                    Ui.Click(dialog, "m_closeButton");
+                }).On<AdminDialog>(dialog =>
+                {
+                    seen.Add(Ui.Get<string>(dialog, "m_currentSection"));
+                    dialog.Close();
+                });
+                System.Windows.Forms.Timer started = new System.Windows.Forms.Timer { Interval = 500 };
+                started.Tick += delegate
+                {
+                    started.Stop();
+                    Form form = Ui.Get<Form>(VrsTrayManager.Instance, "_vrsTrayForm");
+                    icon = Ui.Get<NotifyIcon>(Ui.Get<VrsTrayComponent>(form, "vrsTrayComponent1"), "m_icon");
+                    BarButtonItem admin = Ui.Get<BarButtonItem>(form, "barButtonItem_LaunchAdminConsole");
+                    for (int i = 0; i < 2; i++)
+                    {
+                        admin.PerformClick();
+                        seen.Add(admin.Enabled + " " + icon.Visible + " " + form.IsDisposed);
+                    }
+                    calls.WriteLine("tooltip|Scanning page 3|Galtarix VRS|Warning");
+                    calls.WriteLine("exit");
+                };
+                started.Start();
+                dialogs.Run(() => main.Invoke(null, null));
+            }
+            Assert.Equal(new[] { AdminDialog.SectionDeviceHealth, "True True False", AdminDialog.SectionDeviceHealth, "True True False" }, seen);
+            Assert.Equal("Scanning page 3", icon.BalloonTipText);
+        }
+
+        [Fact]
+        public void Help_opens_the_help_page()
+        {
             Item<BarButtonItem>("barButtonItem_Help").PerformClick();
             for (int i = 0; i < 50 && !File.Exists(HelpLog); i++)
                 Thread.Sleep(100);
@@ -224,11 +262,15 @@ namespace Tray.Tests
                 WorkingDirectory = Path.GetDirectoryName(typeof(TrayTests).Assembly.Location),
                 UseShellExecute = false,
                 RedirectStandardInput = true,
-                RedirectStandardOutput = true
+                RedirectStandardOutput = true,
+                RedirectStandardError = true
             };
             using (Process host = Process.Start(start))
             {
                 host.StandardInput.WriteLine("alert|Scanner|Paper jam");
+                host.StandardInput.WriteLine("alert");
+                host.StandardInput.WriteLine("theme");
+                host.StandardInput.WriteLine("tooltip|Scanning|Galtarix VRS|Critical");
                 host.StandardInput.WriteLine("tooltip|Scanning|Galtarix VRS|Info");
                 host.StandardInput.WriteLine("theme|Office 2010 Black");
                 host.StandardInput.WriteLine("hide");
@@ -236,6 +278,8 @@ namespace Tray.Tests
                 host.StandardInput.WriteLine("exit");
                 Assert.True(host.WaitForExit(30000));
                 Assert.Equal(0, host.ExitCode);
+                Assert.Equal("Malformed call: alert|Malformed call: theme|Malformed call: tooltip|Scanning|Galtarix VRS|Critical|",
+                    host.StandardError.ReadToEnd().Replace("\n", "|"));
             }
         }
     }
