@@ -405,6 +405,7 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
             _singleImageManager = new SingleImageManager();
 
             _singleImageManager.Initialize(_commandsManager, _documentManager, viewer_singleImageViewer, galtarixRibbonStatusBar1, null);
+            viewer_singleImageViewer.ImageViewer.ZoomChanged += ImageViewer_ZoomChanged;
         }
 
         private void DocumentManager_DocumentError(object sender, DocumentErrorEventArgs e)

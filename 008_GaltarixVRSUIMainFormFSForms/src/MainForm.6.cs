@@ -373,6 +373,7 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
             {
                 //Unsign events.
                 _commandsManager.ApplicationStateChanged -= CommandsManager_ApplicationStateChanged;
+                viewer_singleImageViewer.ImageViewer.ZoomChanged -= ImageViewer_ZoomChanged;
 
                 // Shutdown managers
                 LogManager.GetInstance().Log(this, "_commandsManager.Exit() (pre)", LogLevel.Info);

@@ -705,6 +705,11 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
             UpdateStatusBarControls();
         }
 
+        private void ImageViewer_ZoomChanged(object sender, EventArgs e)
+        {
+            UpdateStatusBarControls();
+        }
+
         private void galtarixRibbonStatusBar1_EndZoomingByMouse(object sender, EventArgs e)
         {
             SetFocusOnCurrentViewer();

@@ -952,7 +952,7 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
             // 
             // MainForm
             // 
-            this.ClientSize = new System.Drawing.Size(1000, 700);
+            this.ClientSize = new System.Drawing.Size(1260, 700);
             this.Controls.Add(this.clientPanel);
             this.Controls.Add(this.panelControl_makeSmallSpace);
             this.Controls.Add(this.galtarixRibbonStatusBar1);

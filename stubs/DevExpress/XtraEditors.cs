@@ -101,6 +101,13 @@ namespace DevExpress.XtraEditors
 
         public AppearanceObject Appearance { get; } = new AppearanceObject();
 
+        /// <summary>As in the suite, an appearance colour that has been set wins over the control's own.</summary>
+        public override Color ForeColor
+        {
+            get { return Appearance.Options.UseForeColor ? Appearance.ForeColor : base.ForeColor; }
+            set { base.ForeColor = value; }
+        }
+
         private void ApplyAppearance()
         {
             Appearance.ApplyTo(this);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using ImageFormat = System.Drawing.Imaging.ImageFormat;
@@ -16,6 +17,7 @@ using Galtarix.Eclipse.Toolkit.Scanning;
 using Galtarix.VRS.FSC.Shared;
 using Galtarix.VRS.UI.CommandsManagerFS;
 using Galtarix.VRS.UI.Common.DocumentManager;
+using Galtarix.VRS.UI.DocumentManagerFS;
 using Galtarix.VRS.UI.MainFormFS.Forms;
 using GaltarixVRS.Common;
 using GaltarixVRS.Common.UI;
@@ -318,8 +320,10 @@ namespace ScanConsole.Tests
         [Fact]
         public void AboutHelp_TheThemeAndTheQuickAccessToolbar_AreKeptAcrossStarts()
         {
+            Color copyright = Color.Empty;
             m_dialogs.On<OEMAboutDialog>(dialog =>
             {
+                copyright = Ui.Get<Control>(dialog, "Copyright").ForeColor;
                 Ui.Call(dialog, "ProcessCmdKey", Message.Create(dialog.Handle, 0x0100, (IntPtr)Keys.F1, IntPtr.Zero), Keys.F1);
                 dialog.DialogResult = DialogResult.OK;
             });
@@ -335,6 +339,7 @@ namespace ScanConsole.Tests
                 form.Location = new Point(30, 40);
             });
             Assert.Contains("c_basics.html", File.ReadAllText(HelpLog));
+            Assert.Equal(Color.Black.ToArgb(), copyright.ToArgb());
             Start(form =>
             {
                 Button(form, "barButtonItem_Resources_Support_Help").PerformClick();
@@ -346,7 +351,7 @@ namespace ScanConsole.Tests
                 Assert.Equal(new Point(30, 40), form.Location);
             });
             // F1 on the Home page: the topic of the first page.
-            WaitFor(() => File.ReadAllText(HelpLog).Contains("c_welcome.html") && File.ReadAllText(HelpLog).Contains("c_scansettingstab.html"));
+            WaitFor(() => File.ReadAllText(HelpLog).Contains("c_welcome.html") && File.ReadAllText(HelpLog).Contains("c_hometab.html"));
         }
 
         [Fact]
@@ -372,6 +377,7 @@ namespace ScanConsole.Tests
                 int fitted = viewer.ImageViewer.ZoomScale;
                 Ui.Call(form, "ProcessCmdKey", Message.Create(viewer.Handle, 0x0100, (IntPtr)Keys.Add, IntPtr.Zero), Keys.Control | Keys.Add);
                 Assert.True(viewer.ImageViewer.ZoomScale > fitted);
+                Assert.True(bar.GetBarItem(DorvolinRibbonStatusBarControlEnum.Pan).Enabled);
                 bar.GetBarItem(DorvolinRibbonStatusBarControlEnum.ActualSize).PerformClick();
                 Assert.Equal(100, viewer.ImageViewer.ZoomScale);
             });
@@ -384,11 +390,15 @@ namespace ScanConsole.Tests
             Start(form =>
             {
                 DocumentBase document = Document(form);
+                List<PageBase> pages = document.Pages.ToList();
+                ((DocumentManager)document).Select(new[] { pages[0] });
+                Item<GaltarixRibbonStatusBar>(form, "galtarixRibbonStatusBar1").GetBarItem(DorvolinRibbonStatusBarControlEnum.SingleImageView).PerformClick();
                 Button(form, "barButtonItem_Statusbar_FirstPage").PerformClick();
-                string first = document.CurrentPage.OutputFileName;
+                Button(form, "barButtonItem_Statusbar_NextPage").PerformClick();
+                // The page view deletes the page shown, not the thumbnails' selection.
                 Button(form, "barButtonItem_Home_File_Delete").PerformClick();
-                Assert.Equal(2, document.PageCount);
-                Assert.False(File.Exists(first));
+                Assert.Equal(new[] { pages[0], pages[2] }, document.Pages);
+                Assert.False(File.Exists(pages[1].OutputFileName));
 
                 var import = Item<Commands>(form, "_commandsManager").Import(Directory.GetFiles(Environment.GetEnvironmentVariable("VRS_HOPPER")));
                 WaitFor(() => import.IsCompleted && State(form) == ApplicationState.ScannerSelected);

@@ -43,7 +43,7 @@ namespace GaltarixVRS.Common
         FitToHeight,
         /// <summary>A zoom scale in percent (100 = actual size).</summary>
         PercentOfSize,
-        /// <summary>A scale chosen with the zoom rectangle.</summary>
+        /// <summary>A free scale; the status bar's update turns it into FitToPage.</summary>
         FreeRatio
     }
 

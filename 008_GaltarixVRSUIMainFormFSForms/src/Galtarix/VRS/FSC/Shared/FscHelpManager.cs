@@ -38,7 +38,11 @@ namespace Galtarix.VRS.FSC.Shared
             return "FSC_help";
         }
 
-        /// <summary>The page (and context id) of a topic; None and unknown topics open the welcome page.</summary>
+        /// <summary>
+        /// The page (and context id) of a topic; None and unknown topics open the welcome page. The
+        /// main window names its ribbon pages' topics by position: Scan the first page (Home, with
+        /// the Scan group), Home the second (Scan Settings), Imprint the third (Resources).
+        /// </summary>
         public static string GetTopicPage(FscHelpTopic topic, out string contextId)
         {
             switch (topic)
@@ -47,11 +51,11 @@ namespace Galtarix.VRS.FSC.Shared
                     contextId = "30101";
                     return "c_applicationbutton.html";
                 case FscHelpTopic.Scan:
-                    contextId = "30102";
-                    return "c_scansettingstab.html";
-                case FscHelpTopic.Home:
                     contextId = "30103";
                     return "c_hometab.html";
+                case FscHelpTopic.Home:
+                    contextId = "30102";
+                    return "c_scansettingstab.html";
                 case FscHelpTopic.Imprint:
                     contextId = "30104";
                     return "c_resourcestab.html";

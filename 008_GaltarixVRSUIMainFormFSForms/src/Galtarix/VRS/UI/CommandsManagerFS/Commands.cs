@@ -263,13 +263,13 @@ namespace Galtarix.VRS.UI.CommandsManagerFS
 
         public bool CanDelete()
         {
-            return IsIdle && m_documentManager != null && m_documentManager.PagesToDelete().Count > 0;
+            return IsIdle && m_documentManager != null && m_documentManager.PagesToDelete(SingleImageShown).Count > 0;
         }
 
         public void Delete()
         {
             if (CanDelete())
-                m_documentManager.Delete();
+                m_documentManager.Delete(SingleImageShown);
         }
 
         private bool CanNavigate

@@ -304,28 +304,28 @@ namespace Galtarix.VRS.UI.DocumentManagerFS
             Select(null);
         }
 
-        /// <summary>The pages Delete deletes: the selected ones, else the current page.</summary>
-        public IList<PageBase> PagesToDelete()
+        /// <summary>The pages Delete deletes: in the page view the page shown; else the selected ones, or the current page.</summary>
+        public IList<PageBase> PagesToDelete(bool pageView)
         {
-            if (SelectedPages.Count > 0)
+            if (!pageView && SelectedPages.Count > 0)
                 return SelectedPages.ToList();
             return CurrentPage == null ? new List<PageBase>() : new List<PageBase> { CurrentPage };
         }
 
-        /// <summary>Deletes the selected pages, or the current page when none is selected, and their files.</summary>
-        public int Delete()
+        /// <summary>Deletes the pages PagesToDelete gives, and their files.</summary>
+        public int Delete(bool pageView)
         {
-            IList<PageBase> pages = PagesToDelete();
+            IList<PageBase> pages = PagesToDelete(pageView);
             if (pages.Count == 0)
                 return 0;
-            bool hadSelection = SelectedPages.Count > 0;
+            List<PageBase> unselected = SelectedPages.Intersect(pages).ToList();
             RemovePages(pages);
             foreach (PageBase page in pages)
                 page.DeleteFile();
             ReleasePages(pages.Count);
             m_modified = true;
-            if (hadSelection && PagesUnselected != null)
-                PagesUnselected(this, new PagesUnselectedEventArgs(pages));
+            if (unselected.Count > 0 && PagesUnselected != null)
+                PagesUnselected(this, new PagesUnselectedEventArgs(unselected));
             RaisePagesListChanged();
             RaiseCurrentPageChanged();
             return pages.Count;

@@ -23,7 +23,7 @@ namespace Galtarix.VRS.UI.SingleImageManagerFS
     /// <summary>
     /// Shows one page image, scaled by ZoomMode: the whole page, its width or its height in the
     /// window, or ZoomScale percent of its actual size (at the image's resolution on a 96 dpi
-    /// screen); FreeRatio is the scale a zoom rectangle chose. With the mouse the page can be
+    /// screen), which a zoom rectangle sets too. With the mouse the page can be
     /// panned (dragged) or zoomed to a rectangle; the scroll bars move it too.
     /// </summary>
     public class SingleImageViewControl : ScrollableControl
@@ -297,7 +297,7 @@ namespace Galtarix.VRS.UI.SingleImageManagerFS
                 EndZoomingByMouse(this, EventArgs.Empty);
         }
 
-        /// <summary>Scales the part of the page inside the window rectangle to fill the window (FreeRatio).</summary>
+        /// <summary>Scales the part of the page inside the window rectangle to fill the window (a percent zoom).</summary>
         public void ZoomToRectangle(Rectangle windowRectangle)
         {
             if (m_image == null || windowRectangle.Width <= 0 || windowRectangle.Height <= 0)
@@ -310,7 +310,7 @@ namespace Galtarix.VRS.UI.SingleImageManagerFS
             double dpi = m_image.HorizontalResolution > 0 ? m_image.HorizontalResolution : 96;
             double maxScale = MaxZoomScale / 100.0 * 96.0 / dpi;
             m_scale = Math.Min(maxScale, m_scale * factor);
-            m_zoomMode = ZoomMode.FreeRatio;
+            m_zoomMode = ZoomMode.PercentOfSize;
             m_zoomScale = Math.Max(MinZoomScale, Math.Min(MaxZoomScale, (int)Math.Round(m_scale * dpi / 96.0 * 100)));
             AutoScrollMinSize = ScaledSize;
             AutoScrollPosition = new Point((int)(imageLeft * m_scale), (int)(imageTop * m_scale));
