@@ -427,8 +427,45 @@ namespace ScanConsole.Tests
                 Environment.SetEnvironmentVariable("FSC_OUTPUT_APPTYPE", null);
                 Environment.SetEnvironmentVariable("FSC_OUTPUT_PATH", null);
             }
-            Assert.Contains("/Count 2", File.ReadAllText(Path.Combine(output, "Batch.pdf")));
+            string pdf = File.ReadAllText(Path.Combine(output, "Batch.pdf"));
+            Assert.Contains("/Count 2", pdf);
+            // The 170 x 220 px sheets (96 dpi) in black and white at 200 dpi: 1-bit 354 x 458 px images
+            // on pages of their size in points.
+            Assert.Contains("/MediaBox [0 0 127.44 164.88]", pdf);
+            Assert.Contains("/BitsPerComponent 1 /Filter /FlateDecode", pdf);
             Assert.DoesNotContain(m_dialogs.Messages, m => m.Contains("Do you want to save"));
+        }
+
+        [Fact]
+        public void Save_WritesAMultipageTiffWithTheCompressionChosenOnTheRibbon()
+        {
+            string output = Path.Combine(Folder, "output-" + Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("FSC_OUTPUT_PATH", output);
+            try
+            {
+                Environment.SetEnvironmentVariable("FSC_OUTPUT_APPTYPE", "MultiPageTIFF");
+                Start(form =>
+                {
+                    GalleryDropDown types = Item<GalleryDropDown>(form, "galleryDropDown_Home_File_Type");
+                    Ui.Call(types, "ClickGalleryItem", types.Gallery.Groups[0].Items.Cast<GalleryItem>().First(i => i.Caption == "TIFF"));
+                    Button(form, "barButtonItem_Home_File_Type_CCITTGroup4").PerformClick();
+                });
+                Environment.SetEnvironmentVariable("FSC_OUTPUT_APPTYPE", "ClientDefined");
+                Start(form => Button(form, "barButtonItem_Home_File_SaveAll").PerformClick());
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("FSC_OUTPUT_APPTYPE", null);
+                Environment.SetEnvironmentVariable("FSC_OUTPUT_PATH", null);
+            }
+            using (BitMiracle.LibTiff.Classic.Tiff tiff = BitMiracle.LibTiff.Classic.Tiff.Open(Path.Combine(output, "Scan.tif"), "r"))
+            {
+                Assert.Equal(2, tiff.NumberOfDirectories());
+                Assert.Equal(1, tiff.GetField(BitMiracle.LibTiff.Classic.TiffTag.BITSPERSAMPLE)[0].ToInt());
+                Assert.Equal(200, tiff.GetField(BitMiracle.LibTiff.Classic.TiffTag.XRESOLUTION)[0].ToInt());
+                Assert.Equal(BitMiracle.LibTiff.Classic.Compression.CCITTFAX4,
+                             (BitMiracle.LibTiff.Classic.Compression)tiff.GetField(BitMiracle.LibTiff.Classic.TiffTag.COMPRESSION)[0].ToInt());
+            }
         }
     }
 }

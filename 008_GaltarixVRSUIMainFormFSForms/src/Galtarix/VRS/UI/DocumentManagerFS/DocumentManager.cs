@@ -340,11 +340,15 @@ namespace Galtarix.VRS.UI.DocumentManagerFS
         /// ReportProgress tells of each page; DocumentSaved of the end: Completed, UserCanceled
         /// (the token; the files written so far are deleted) or Error (with the reason in Status).
         /// The OCR types (DOCX, PPTX, XLSX, PostScript, searchable PDF text) need an OCR engine
-        /// this build does not have: they end in Error.
+        /// this build does not have: they end in Error, as does an invalid type. The compression
+        /// is the one the settings' FileTypes entry holds for the type, when it holds one.
         /// </summary>
         public Task SaveAll(OutputType outputType, CompressionFormat compression, bool multiPage, object ocrEngine, CancellationToken token)
         {
             FscApplicationSettings settings = FscApplicationSettings.GetInstance();
+            FileTypeInformation held = settings.FileTypes.FirstOrDefault(f => f.FileType == outputType);
+            if (held != null && held.CompressionFormat != CompressionFormat.CompressionFormat_Invalid)
+                compression = held.CompressionFormat;
             string folder = settings.OutputScannedImagePath;
             string name = string.IsNullOrWhiteSpace(settings.DefaultOutputScannedImageName) ? "Scan" : settings.DefaultOutputScannedImageName;
             List<PageBase> pages = Pages.ToList();
@@ -400,18 +404,34 @@ namespace Galtarix.VRS.UI.DocumentManagerFS
             {
                 case OutputType.TIF:
                     if (multiPage)
-                        WriteMultiPageTiff(Path.Combine(folder, name + ".tif"), compression, pages, written, token);
+                    {
+                        string file = Path.Combine(folder, name + ".tif");
+                        written.Add(file);
+                        PageImageWriter.WriteTiff(file, pages, compression, i => Progress(i, pages.Count), token);
+                    }
                     else
-                        WriteEachPage(folder, name, ".tif", pages, written, token, (image, file) => SaveTiffPage(image, file, compression));
+                    {
+                        for (int i = 0; i < pages.Count && !token.IsCancellationRequested; i++)
+                        {
+                            string file = Path.Combine(folder, name + (i + 1).ToString("D4") + ".tif");
+                            written.Add(file);
+                            Progress(i, pages.Count);
+                            PageImageWriter.WriteTiff(file, new[] { pages[i] }, compression, null, token);
+                        }
+                    }
                     break;
                 case OutputType.JPG:
-                    WriteEachPage(folder, name, ".jpg", pages, written, token, (image, file) => SaveJpeg(image, file));
+                    WriteEachPage(folder, name, ".jpg", pages, written, token, (image, file) =>
+                    {
+                        using (FileStream stream = new FileStream(file, FileMode.Create, FileAccess.Write))
+                            PageImageWriter.WriteJpeg(PageImageWriter.Read(image), stream);
+                    });
                     break;
                 case OutputType.PNG:
-                    WriteEachPage(folder, name, ".png", pages, written, token, (image, file) => image.Save(file, ImageFormat.Png));
+                    WriteEachPage(folder, name, ".png", pages, written, token, PageImageWriter.WritePng);
                     break;
                 case OutputType.BMP:
-                    WriteEachPage(folder, name, ".bmp", pages, written, token, (image, file) => image.Save(file, ImageFormat.Bmp));
+                    WriteEachPage(folder, name, ".bmp", pages, written, token, PageImageWriter.WriteBmp);
                     break;
                 case OutputType.OutputType_PDF:
                 case OutputType.OutputType_PDFA:
@@ -420,7 +440,7 @@ namespace Galtarix.VRS.UI.DocumentManagerFS
                     {
                         string file = Path.Combine(folder, name + ".pdf");
                         written.Add(file);
-                        PdfImageWriter.Write(file, pages, (i, page) => Progress(i, pages.Count), token);
+                        PdfImageWriter.Write(file, pages, compression, (i, page) => Progress(i, pages.Count), token);
                     }
                     else
                     {
@@ -429,10 +449,12 @@ namespace Galtarix.VRS.UI.DocumentManagerFS
                             string file = Path.Combine(folder, name + (i + 1).ToString("D4") + ".pdf");
                             written.Add(file);
                             Progress(i, pages.Count);
-                            PdfImageWriter.Write(file, new[] { pages[i] }, null, token);
+                            PdfImageWriter.Write(file, new[] { pages[i] }, compression, null, token);
                         }
                     }
                     break;
+                case OutputType.OutputType_Invalid:
+                    throw new NotSupportedException("The output type is invalid: give the file the extension of a type that can be saved.");
                 default:
                     throw new NotSupportedException(string.Format("Saving as {0} needs an OCR engine, which this installation does not have.",
                                                                   ToolkitManager.GetEnumString(type)));
@@ -452,99 +474,6 @@ namespace Galtarix.VRS.UI.DocumentManagerFS
                     save(image, file);
                 }
             }
-        }
-
-        private void WriteMultiPageTiff(string file, CompressionFormat compression, List<PageBase> pages, List<string> written, CancellationToken token)
-        {
-            ImageCodecInfo codec = ImageCodecInfo.GetImageEncoders().First(c => c.FormatID == ImageFormat.Tiff.Guid);
-            List<Bitmap> images = new List<Bitmap>();
-            try
-            {
-                Bitmap first = null;
-                for (int i = 0; i < pages.Count && !token.IsCancellationRequested; i++)
-                {
-                    Progress(i, pages.Count);
-                    Bitmap image = pages[i].LoadImage();
-                    images.Add(image);
-                    if (first == null)
-                    {
-                        first = image;
-                        written.Add(file);
-                        using (EncoderParameters parameters = TiffParameters(compression, image, EncoderValue.MultiFrame))
-                            first.Save(file, codec, parameters);
-                    }
-                    else
-                    {
-                        using (EncoderParameters parameters = TiffParameters(compression, image, EncoderValue.FrameDimensionPage))
-                            first.SaveAdd(image, parameters);
-                    }
-                }
-                if (first != null)
-                    using (EncoderParameters flush = new EncoderParameters(1))
-                    {
-                        flush.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.SaveFlag, (long)EncoderValue.Flush);
-                        first.SaveAdd(flush);
-                    }
-            }
-            finally
-            {
-                foreach (Bitmap image in images)
-                    image.Dispose();
-            }
-        }
-
-        private static void SaveTiffPage(Bitmap image, string file, CompressionFormat compression)
-        {
-            ImageCodecInfo codec = ImageCodecInfo.GetImageEncoders().First(c => c.FormatID == ImageFormat.Tiff.Guid);
-            using (EncoderParameters parameters = TiffParameters(compression, image, null))
-                image.Save(file, codec, parameters);
-        }
-
-        private static EncoderParameters TiffParameters(CompressionFormat compression, Image image, EncoderValue? saveFlag)
-        {
-            EncoderValue value;
-            bool bilevel = image.PixelFormat == PixelFormat.Format1bppIndexed;
-            switch (compression)
-            {
-                case CompressionFormat.CCITTGROUP3:
-                case CompressionFormat.CCITTGROUP3_2D:
-                    value = bilevel ? EncoderValue.CompressionCCITT3 : EncoderValue.CompressionLZW;
-                    break;
-                case CompressionFormat.CCITTGROUP4:
-                    value = bilevel ? EncoderValue.CompressionCCITT4 : EncoderValue.CompressionLZW;
-                    break;
-                case CompressionFormat.UNCOMPRESSED:
-                    value = EncoderValue.CompressionNone;
-                    break;
-                case CompressionFormat.PACKBYTES:
-                    value = EncoderValue.CompressionRle;
-                    break;
-                default:
-                    value = EncoderValue.CompressionLZW;
-                    break;
-            }
-            EncoderParameters parameters = new EncoderParameters(saveFlag.HasValue ? 2 : 1);
-            parameters.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Compression, (long)value);
-            if (saveFlag.HasValue)
-                parameters.Param[1] = new EncoderParameter(System.Drawing.Imaging.Encoder.SaveFlag, (long)saveFlag.Value);
-            return parameters;
-        }
-
-        private static void SaveJpeg(Bitmap image, string file)
-        {
-            // JPEG takes no indexed images: black and white and grayscale pages are drawn in colour first.
-            if ((image.PixelFormat & PixelFormat.Indexed) != 0)
-            {
-                using (Bitmap rgb = new Bitmap(image.Width, image.Height, PixelFormat.Format24bppRgb))
-                {
-                    rgb.SetResolution(image.HorizontalResolution, image.VerticalResolution);
-                    using (Graphics g = Graphics.FromImage(rgb))
-                        g.DrawImage(image, 0, 0, image.Width, image.Height);
-                    rgb.Save(file, ImageFormat.Jpeg);
-                }
-                return;
-            }
-            image.Save(file, ImageFormat.Jpeg);
         }
 
         private void Progress(int pageIndex, int pageCount)

@@ -6,17 +6,19 @@ using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Threading;
+using Galtarix.Eclipse.Toolkit.Storage;
 using Galtarix.VRS.UI.Common.DocumentManager;
 
 namespace Galtarix.VRS.UI.DocumentManagerFS
 {
     /// <summary>
     /// Writes an image-only PDF (1.4): one page per document page, sized to the image at its
-    /// resolution, the image embedded as a colour JPEG (DCTDecode).
+    /// resolution, the image in its depth (1-bit, grey or RGB) compressed as the compression says:
+    /// Deflate as FlateDecode, else JPEG (DCTDecode); a black and white page is always deflated.
     /// </summary>
     internal static class PdfImageWriter
     {
-        public static void Write(string file, IList<PageBase> pages, Action<int, PageBase> progress, CancellationToken token)
+        public static void Write(string file, IList<PageBase> pages, CompressionFormat compression, Action<int, PageBase> progress, CancellationToken token)
         {
             List<long> offsets = new List<long>();
             using (FileStream stream = new FileStream(file, FileMode.Create, FileAccess.Write))
@@ -42,19 +44,21 @@ namespace Galtarix.VRS.UI.DocumentManagerFS
                     if (progress != null)
                         progress(i, pages[i]);
                     int pageObj = pageObjects[i], contentObj = pageObj + 1, imageObj = pageObj + 2;
-                    byte[] jpeg;
-                    int width, height;
-                    bool gray;
-                    double dpiX, dpiY;
+                    PageImageWriter.Raster raster;
                     using (Bitmap image = pages[i].LoadImage())
-                    {
-                        width = image.Width;
-                        height = image.Height;
-                        dpiX = image.HorizontalResolution > 1 ? image.HorizontalResolution : 96;
-                        dpiY = image.VerticalResolution > 1 ? image.VerticalResolution : 96;
-                        gray = false;   // the JPEG is written in colour (libgdiplus writes no grey JPEG)
-                        jpeg = Jpeg(image);
-                    }
+                        raster = PageImageWriter.Read(image);
+                    int width = raster.Width, height = raster.Height;
+                    double dpiX = raster.DpiX > 1 ? raster.DpiX : 96, dpiY = raster.DpiY > 1 ? raster.DpiY : 96;
+                    bool deflate = raster.BitsPerPixel == 1 || compression == CompressionFormat.DEFLATEINFLATE;
+                    byte[] data;
+                    if (deflate)
+                        data = PageImageWriter.Deflate(raster);
+                    else
+                        using (MemoryStream memory = new MemoryStream())
+                        {
+                            PageImageWriter.WriteJpeg(raster, memory);
+                            data = memory.ToArray();
+                        }
                     double pointsW = width * 72.0 / dpiX, pointsH = height * 72.0 / dpiY;
                     string content = string.Format(CultureInfo.InvariantCulture, "q {0:0.###} 0 0 {1:0.###} 0 0 cm /Im0 Do Q\n", pointsW, pointsH);
 
@@ -67,9 +71,10 @@ namespace Galtarix.VRS.UI.DocumentManagerFS
                         contentObj, content.Length, content));
                     offsets.Add(stream.Position);
                     Ascii(stream, string.Format(CultureInfo.InvariantCulture,
-                        "{0} 0 obj\n<< /Type /XObject /Subtype /Image /Width {1} /Height {2} /ColorSpace /{3} /BitsPerComponent 8 /Filter /DCTDecode /Length {4} >>\nstream\n",
-                        imageObj, width, height, gray ? "DeviceGray" : "DeviceRGB", jpeg.Length));
-                    stream.Write(jpeg, 0, jpeg.Length);
+                        "{0} 0 obj\n<< /Type /XObject /Subtype /Image /Width {1} /Height {2} /ColorSpace /{3} /BitsPerComponent {4}{5} /Filter /{6} /Length {7} >>\nstream\n",
+                        imageObj, width, height, raster.Samples == 3 ? "DeviceRGB" : "DeviceGray", raster.BitsPerPixel == 1 ? 1 : 8,
+                        raster.MinIsWhite ? " /Decode [1 0]" : "", deflate ? "FlateDecode" : "DCTDecode", data.Length));
+                    stream.Write(data, 0, data.Length);
                     Ascii(stream, "\nendstream\nendobj\n");
                 }
 
@@ -80,24 +85,6 @@ namespace Galtarix.VRS.UI.DocumentManagerFS
                     table.AppendFormat(CultureInfo.InvariantCulture, "{0:D10} 00000 n \n", offset);
                 table.AppendFormat(CultureInfo.InvariantCulture, "trailer\n<< /Size {0} /Root 1 0 R >>\nstartxref\n{1}\n%%EOF\n", offsets.Count + 1, xref);
                 Ascii(stream, table.ToString());
-            }
-        }
-
-        /// <summary>The image as a colour JPEG.</summary>
-        private static byte[] Jpeg(Bitmap image)
-        {
-            using (Bitmap rgb = new Bitmap(image.Width, image.Height, PixelFormat.Format24bppRgb))
-            {
-                using (Graphics g = Graphics.FromImage(rgb))
-                {
-                    g.Clear(Color.White);
-                    g.DrawImage(image, 0, 0, image.Width, image.Height);
-                }
-                using (MemoryStream memory = new MemoryStream())
-                {
-                    rgb.Save(memory, ImageFormat.Jpeg);
-                    return memory.ToArray();
-                }
             }
         }
 

@@ -48,18 +48,16 @@ namespace Galtarix.VRS.UI.Common.DocumentManager
         /// <summary>The hopper or imported file the page came from (may be null).</summary>
         public string SourceFile { get; private set; }
 
-        /// <summary>A new bitmap of the page (the caller disposes it); the file stays unlocked.</summary>
+        /// <summary>
+        /// A new bitmap of the page in its stored format (1-bit, grey or colour) at the page's
+        /// resolution (the caller disposes it); the file stays unlocked.
+        /// </summary>
         public Bitmap LoadImage()
         {
-            byte[] bytes = File.ReadAllBytes(OutputFileName);
-            using (MemoryStream stream = new MemoryStream(bytes))
-            using (Image image = Image.FromStream(stream))
-            {
-                Bitmap copy = new Bitmap(image);
-                copy.SetResolution(image.HorizontalResolution > 0 ? image.HorizontalResolution : Dpi,
-                                   image.VerticalResolution > 0 ? image.VerticalResolution : Dpi);
-                return copy;
-            }
+            Bitmap image = new Bitmap(new MemoryStream(File.ReadAllBytes(OutputFileName)));
+            if (Dpi > 0)
+                image.SetResolution(Dpi, Dpi);
+            return image;
         }
 
         /// <summary>The page drawn to fit a square of the size (kept until another size is asked for).</summary>
