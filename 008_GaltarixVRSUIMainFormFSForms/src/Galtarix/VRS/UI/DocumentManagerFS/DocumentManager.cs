@@ -403,22 +403,8 @@ namespace Galtarix.VRS.UI.DocumentManagerFS
             switch (type)
             {
                 case OutputType.TIF:
-                    if (multiPage)
-                    {
-                        string file = Path.Combine(folder, name + ".tif");
-                        written.Add(file);
-                        PageImageWriter.WriteTiff(file, pages, compression, i => Progress(i, pages.Count), token);
-                    }
-                    else
-                    {
-                        for (int i = 0; i < pages.Count && !token.IsCancellationRequested; i++)
-                        {
-                            string file = Path.Combine(folder, name + (i + 1).ToString("D4") + ".tif");
-                            written.Add(file);
-                            Progress(i, pages.Count);
-                            PageImageWriter.WriteTiff(file, new[] { pages[i] }, compression, null, token);
-                        }
-                    }
+                    WriteDocument(folder, name, ".tif", multiPage, pages, written, token,
+                                  (file, part, progress) => PageImageWriter.WriteTiff(file, part, compression, progress, token));
                     break;
                 case OutputType.JPG:
                     WriteEachPage(folder, name, ".jpg", pages, written, token, (image, file) =>
@@ -436,28 +422,34 @@ namespace Galtarix.VRS.UI.DocumentManagerFS
                 case OutputType.OutputType_PDF:
                 case OutputType.OutputType_PDFA:
                 case OutputType.OutputType_PDFImageOnText:
-                    if (multiPage)
-                    {
-                        string file = Path.Combine(folder, name + ".pdf");
-                        written.Add(file);
-                        PdfImageWriter.Write(file, pages, compression, (i, page) => Progress(i, pages.Count), token);
-                    }
-                    else
-                    {
-                        for (int i = 0; i < pages.Count && !token.IsCancellationRequested; i++)
-                        {
-                            string file = Path.Combine(folder, name + (i + 1).ToString("D4") + ".pdf");
-                            written.Add(file);
-                            Progress(i, pages.Count);
-                            PdfImageWriter.Write(file, new[] { pages[i] }, compression, null, token);
-                        }
-                    }
+                    WriteDocument(folder, name, ".pdf", multiPage, pages, written, token,
+                                  (file, part, progress) => PdfImageWriter.Write(file, part, compression, progress, token));
                     break;
                 case OutputType.OutputType_Invalid:
                     throw new NotSupportedException("The output type is invalid: give the file the extension of a type that can be saved.");
                 default:
                     throw new NotSupportedException(string.Format("Saving as {0} needs an OCR engine, which this installation does not have.",
                                                                   ToolkitManager.GetEnumString(type)));
+            }
+        }
+
+        /// <summary>Writes the pages into one file, or each into a file of its own (name0001 and on).</summary>
+        private void WriteDocument(string folder, string name, string extension, bool multiPage, List<PageBase> pages, List<string> written,
+                                   CancellationToken token, Action<string, IList<PageBase>, Action<int, PageBase>> write)
+        {
+            if (multiPage)
+            {
+                string file = Path.Combine(folder, name + extension);
+                written.Add(file);
+                write(file, pages, (i, page) => Progress(i, pages.Count));
+                return;
+            }
+            for (int i = 0; i < pages.Count && !token.IsCancellationRequested; i++)
+            {
+                string file = Path.Combine(folder, name + (i + 1).ToString("D4") + extension);
+                written.Add(file);
+                Progress(i, pages.Count);
+                write(file, new[] { pages[i] }, null);
             }
         }
 

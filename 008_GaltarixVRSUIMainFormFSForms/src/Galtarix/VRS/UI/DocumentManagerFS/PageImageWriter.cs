@@ -104,7 +104,7 @@ namespace Galtarix.VRS.UI.DocumentManagerFS
         /// hold black and white pages only, JPEG grey and colour ones only; a page that one
         /// cannot hold is written with LZW.
         /// </summary>
-        internal static void WriteTiff(string file, IList<PageBase> pages, CompressionFormat compression, Action<int> progress, CancellationToken token)
+        internal static void WriteTiff(string file, IList<PageBase> pages, CompressionFormat compression, Action<int, PageBase> progress, CancellationToken token)
         {
             using (Tiff tiff = Tiff.Open(file, "w"))
             {
@@ -113,7 +113,7 @@ namespace Galtarix.VRS.UI.DocumentManagerFS
                 for (int i = 0; i < pages.Count && !token.IsCancellationRequested; i++)
                 {
                     if (progress != null)
-                        progress(i);
+                        progress(i, pages[i]);
                     Raster raster;
                     using (Bitmap image = pages[i].LoadImage())
                         raster = Read(image);
