@@ -218,6 +218,7 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
             _applicationSettings.Location = Location;
             _applicationSettings.Size = Size;
             _applicationSettings.IsRibbonMinimized = ribbon.Minimized;
+            _applicationSettings.SelectedTabIndex = ribbon.SelectedPage.PageIndex;
             _applicationSettings.ThumbnailSize = _thumbnailManager.ThumbnailDisplaySize;
 
             _applicationSettings.ZoomScale = viewer_singleImageViewer.SingleImageViewer.ZoomScale;

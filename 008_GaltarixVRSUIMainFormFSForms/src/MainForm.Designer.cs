@@ -958,6 +958,8 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
             this.Controls.Add(this.galtarixRibbonStatusBar1);
             this.Controls.Add(this.ribbon);
             this.KeyPreview = true;
+            this.Location = new System.Drawing.Point(0, 0);
+            this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.Name = "MainForm";
             this.Ribbon = this.ribbon;
             this.StatusBar = this.galtarixRibbonStatusBar1;

@@ -337,6 +337,7 @@ namespace ScanConsole.Tests
                 ribbon.Toolbar.ItemLinks.Add(Button(form, "barButtonItem_Resources_Support_Help"));
                 ribbon.ToolbarLocation = RibbonQuickAccessToolbarLocation.Below;
                 form.Location = new Point(30, 40);
+                ribbon.SelectedPage = ribbon.Pages[1];
             });
             Assert.Contains("c_basics.html", File.ReadAllText(HelpLog));
             Assert.Equal(Color.Black.ToArgb(), copyright.ToArgb());
@@ -349,9 +350,10 @@ namespace ScanConsole.Tests
                 Assert.Contains(ribbon.Toolbar.ItemLinks.Cast<BarItemLink>(), l => l.Item.Name == "barButtonItem_Resources_Support_Help");
                 Assert.Equal(RibbonQuickAccessToolbarLocation.Below, ribbon.ToolbarLocation);
                 Assert.Equal(new Point(30, 40), form.Location);
+                Assert.Equal(1, ribbon.SelectedPage.PageIndex);
             });
-            // F1 on the Home page: the topic of the first page.
-            WaitFor(() => File.ReadAllText(HelpLog).Contains("c_welcome.html") && File.ReadAllText(HelpLog).Contains("c_hometab.html"));
+            // F1 on the kept Scan Settings page: that page's topic.
+            WaitFor(() => File.ReadAllText(HelpLog).Contains("c_welcome.html") && File.ReadAllText(HelpLog).Contains("c_scansettingstab.html"));
         }
 
         [Fact]
@@ -378,6 +380,10 @@ namespace ScanConsole.Tests
                 Ui.Call(form, "ProcessCmdKey", Message.Create(viewer.Handle, 0x0100, (IntPtr)Keys.Add, IntPtr.Zero), Keys.Control | Keys.Add);
                 Assert.True(viewer.ImageViewer.ZoomScale > fitted);
                 Assert.True(bar.GetBarItem(DorvolinRibbonStatusBarControlEnum.Pan).Enabled);
+                // The zoomed page is not panned from the thumbnails.
+                bar.GetBarItem(DorvolinRibbonStatusBarControlEnum.ThumbnailView).PerformClick();
+                Assert.False(bar.GetBarItem(DorvolinRibbonStatusBarControlEnum.Pan).Enabled);
+                bar.GetBarItem(DorvolinRibbonStatusBarControlEnum.SingleImageView).PerformClick();
                 bar.GetBarItem(DorvolinRibbonStatusBarControlEnum.ActualSize).PerformClick();
                 Assert.Equal(100, viewer.ImageViewer.ZoomScale);
             });
