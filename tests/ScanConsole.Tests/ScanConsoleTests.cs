@@ -241,6 +241,14 @@ namespace ScanConsole.Tests
             {
                 Assert.Equal(DocumentManagerDemoCap, Document(form).PageCount);
                 Assert.Equal("Scan completed: 10 pages scanned.", Status(form));
+                // the first window's status bar, then 150 px narrower: the page indicator and zoom box stay whole
+                GaltarixRibbonStatusBar bar = Item<GaltarixRibbonStatusBar>(form, "galtarixRibbonStatusBar1");
+                for (int narrower = 0; narrower <= 150; narrower += 150)
+                {
+                    form.Width -= narrower;
+                    bar.PerformLayout();
+                    Assert.All(bar.Controls.Cast<Control>().Where(view => view.Visible), view => Assert.InRange(view.Right, 0, bar.ClientSize.Width));
+                }
             });
             Assert.Contains(m_dialogs.Messages, m => m.Contains("demo version"));
         }
