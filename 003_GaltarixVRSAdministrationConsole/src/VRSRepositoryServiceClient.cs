@@ -104,11 +104,15 @@ namespace Galtarix.VRS.Administration.Console.VRSRepository
         /// </summary>
         void System.IDisposable.Dispose()
         {
-            // Only an opened channel is closed. A faulted or already closed client is left
-            // untouched, which avoids the exception Close would throw.
+            // Only an opened channel is closed. A faulted or any other client is aborted, which
+            // releases it without the exception Close would throw.
             if (State == CommunicationState.Opened)
             {
                 Close();
+            }
+            else
+            {
+                Abort();
             }
         }
     }

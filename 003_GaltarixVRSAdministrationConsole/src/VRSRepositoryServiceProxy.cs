@@ -101,12 +101,12 @@ namespace Galtarix.VRS.Administration.Console.VRSRepository
             {
                 if (m_ServiceClient != null)
                 {
-                    // Close on a faulted channel throws, which is why the catch falls back to
-                    // Abort.
+                    // Close on a faulted channel throws, as does a Close that times out or
+                    // fails to communicate, which is why the catch falls back to Abort.
                     m_ServiceClient.Close();
                 }
             }
-            catch (CommunicationObjectFaultedException exc)
+            catch (Exception exc)
             {
                 VRSRepositoryUtilities.WriteToEventLog(
                         VRSRepositoryUtilities.c_VRS_REP,
@@ -148,9 +148,10 @@ namespace Galtarix.VRS.Administration.Console.VRSRepository
                     DateTime lastSync = new DateTime(ticks);
                     try
                     {
-                        // This uses m_ServiceClient without CheckServiceClient, so a null client
-                        // throws here. It is caught below, the result stays false, and the message
-                        // is passed back to the caller.
+                        // A client that could not be created before is tried again. If it is
+                        // still null it throws here; that is caught below, the result stays
+                        // false, and the message is passed back to the caller.
+                        CheckServiceClient();
                         result = (m_ServiceClient.LastPublish(Path.Combine(VRSRepositoryUtilities.CustomizedServerProfileFolder, scannerName)) > lastSync);
                     }
                     catch (Exception exc)
@@ -537,8 +538,8 @@ namespace Galtarix.VRS.Administration.Console.VRSRepository
                         {
                             if (fileStream == null)
                             {
-                                // A missing stream is recorded, but the assignment after the loop
-                                // overwrites it with SuccessServer.
+                                // A missing stream is recorded and kept by the assignment after
+                                // the loop, so the sync marker is not stored.
                                 result = RepositoryActionResult.FilesNotFound;
                             }
                             else
@@ -551,7 +552,10 @@ namespace Galtarix.VRS.Administration.Console.VRSRepository
                         }
                     }
                     Cursor.Current = currentCursor;
-                    result = RepositoryActionResult.SuccessServer;
+                    if (result != RepositoryActionResult.FilesNotFound)
+                    {
+                        result = RepositoryActionResult.SuccessServer;
+                    }
                 }
                 else
                 {
@@ -639,6 +643,7 @@ namespace Galtarix.VRS.Administration.Console.VRSRepository
 
                 /// Get server files
                 string targetPath;
+                bool filesNotFound = false;
                 StorageFileInfo[] serverFiles = m_ServiceClient.List(Path.Combine(VRSRepositoryUtilities.CustomizedServerProfileFolder, scannerName));
                 if (serverFiles.Length != 0)
                 {
@@ -661,7 +666,10 @@ namespace Galtarix.VRS.Administration.Console.VRSRepository
                             {
                                 if (fileStream == null)
                                 {
-                                    result = RepositoryActionResult.FilesNotFound;
+                                    // No profile was saved, so it gets no marker and the download
+                                    // ends as FilesNotFound.
+                                    filesNotFound = true;
+                                    continue;
                                 }
                                 else
                                 {
@@ -685,6 +693,11 @@ namespace Galtarix.VRS.Administration.Console.VRSRepository
                             result = RepositoryActionResult.FilesNotFound;
                         }
                     }
+                }
+
+                if (filesNotFound)
+                {
+                    result = RepositoryActionResult.FilesNotFound;
                 }
 
                 // The deletion list is built from the constant "Profiles" folder and not the
