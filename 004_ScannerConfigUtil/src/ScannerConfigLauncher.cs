@@ -229,14 +229,13 @@ namespace ScannerConfigUtil
 		            // and bSilent is always false, so pop-ups are allowed in both forms.
 		            int IC_DEFAULT = 0;
 		            int WARN_DRIVER_NOT_INSTALLED = 1;
-		            // With "-s -ac <names>", args[1] is "-ac", yet s was built from args[1]
-		            // onward, so "-ac" itself is the first word of the scanner string passed to
-		            // the Ascent variant. The check needs at least three arguments, so "-s -ac"
+		            // With "-s -ac <names>", args[1] is "-ac", so the Ascent variant is given s
+		            // without that first word. The check needs at least three arguments, so "-s -ac"
 		            // alone goes to the plain ScannerConfig_ConfigScanner with "-ac" as the
 		            // scanner name.
 		            if (args.Length > 2 && System.String.Compare(args[1], "-ac", true) == 0)
 		            {
-		                ScannerConfig_ConfigScanner_ForAscent(s, "", IC_DEFAULT, WARN_DRIVER_NOT_INSTALLED, false);
+		                ScannerConfig_ConfigScanner_ForAscent(s.Substring(args[1].Length + 1), "", IC_DEFAULT, WARN_DRIVER_NOT_INSTALLED, false);
 		            }
 		            else
 		            {
@@ -255,11 +254,11 @@ namespace ScannerConfigUtil
 	                int IC_DEFAULT = 1;         // use VRS config Registry
 	                int WARN_DRIVER_NOT_INSTALLED = 1;
 	                // Same layout shifted by one: with "-i -s -ac <names>", the string passed on
-	                // starts with "-ac", and "-i -s -ac" alone reaches the plain call with "-ac"
+	                // starts after "-ac", and "-i -s -ac" alone reaches the plain call with "-ac"
 	                // as the name.
 	                if (args.Length > 3 && System.String.Compare(args[2], "-ac", true) == 0)
 	                {
-	                    ScannerConfig_ConfigScanner_ForAscent(s, "", IC_DEFAULT, WARN_DRIVER_NOT_INSTALLED, false);
+	                    ScannerConfig_ConfigScanner_ForAscent(s.Substring(args[2].Length + 1), "", IC_DEFAULT, WARN_DRIVER_NOT_INSTALLED, false);
 	                }
 	                else
 	                {

@@ -612,20 +612,11 @@ int ScannerConfig_ConfigScanner(const char *scannerName, const char *driverName,
     return config_scanner(scannerName, driverName, icDefault, warnDriverNotInstalled);
 }
 
-/* Same as ConfigScanner. The launcher's "-s -ac <names>" form passes the names with its
- * "-ac" switch still in front ("-ac Name1|Name2"), so a leading "-ac" word is skipped. */
+/* Same as ConfigScanner. */
 int ScannerConfig_ConfigScanner_ForAscent(const char *scannerName, const char *driverName,
                                           int icDefault, int warnDriverNotInstalled, int bSilent)
 {
     (void)bSilent;
-    const char *s = scannerName;
-    if (s) {
-        while (isspace((unsigned char)*s))
-            s++;
-        if ((s[0] == '-') && tolower((unsigned char)s[1]) == 'a' &&
-            tolower((unsigned char)s[2]) == 'c' && (s[3] == '\0' || isspace((unsigned char)s[3])))
-            scannerName = s + 3;
-    }
     return config_scanner(scannerName, driverName, icDefault, warnDriverNotInstalled);
 }
 

@@ -365,9 +365,12 @@ namespace ScannerConfig.Tests
             Launch(new ModalDialogs(), "-i", "-s", "Gone|Acme", "Mini");
             string registry = StoreText;
             Launch(new ModalDialogs(), "-s", "-ac", "Acme", "FS-200");
+            string ascent = StoreText;
+            Launch(new ModalDialogs(), "-i", "-s", "-ac", "Acme", "Mini");
             Assert.Contains("DefaultScanner=Acme FS-200", plain);
             Assert.Contains("DefaultScanner=Acme Mini", registry);
-            Assert.Contains("DefaultScanner=Acme FS-200", StoreText);
+            Assert.Contains("DefaultScanner=Acme FS-200", ascent);
+            Assert.Contains("DefaultScanner=Acme Mini", StoreText);
         }
 
         [Fact]
