@@ -346,11 +346,12 @@ namespace Galtarix.VRS.UI.Tray
             barManager1.BeginUpdate();
 
             // Remove old items
-            foreach (var item in barSubItem_Profiles.ItemLinks.Cast<BarItemLink>().Select(itemLink => itemLink.Item).ToList())
+            foreach (var item in barSubItem_Profiles.ItemLinks.Cast<BarItemLink>().Select(itemLink => itemLink.Item).Where(item => item != barCheckItem_Profile_AutoSelect).ToList())
             {
                 // The old profile items must be removed from the bar manager as well as unlinked,
                 // or every rebuild would leave orphaned items in barManager1.Items. This also
-                // removes the designer placeholder profile items on the first rebuild.
+                // removes the designer placeholder profile items on the first rebuild. Auto Select
+                // stays in the manager, as it is linked again below.
                 barManager1.Items.Remove(item);
             }
             // Clearing the links also drops the Auto Select link, which is added back at the end

@@ -140,6 +140,7 @@ namespace Tray.Tests
             Assert.Equal("Invoices", StoreValue("ActiveProfile"));
             Item<BarCheckItem>("barCheckItem_Profile_AutoSelect").PerformClick();
             Assert.Equal("1", StoreValue("AutoProfiling"));
+            Assert.Contains(Item<BarCheckItem>("barCheckItem_Profile_AutoSelect"), Item<BarManager>("barManager1").Items);
         }
 
         [Fact]
