@@ -202,6 +202,7 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
                     {
                         OEMAboutDialog dialog = new OEMAboutDialog();
                         dialog.ShowDialog(this);
+                        dialog.Dispose();
                     }
                     else if (e.Item == barButtonItem_Resources_Galtarix_LearnMore)
                     {
@@ -278,6 +279,7 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
                     {
                         bItMustSave = false;
                     }
+                    save.Dispose();
                 }
                 else if (_applicationSettings.ScanOutputAppType == FastScanOutputAppType.FastScanOutputAppType_SDK)
                 {
@@ -391,8 +393,7 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
                 saveRepositoryItemProgressBar.Maximum = numberOfPagesDetected - 1;
 
                 // Both flags are raised before SaveAll starts, because the DocumentSaved handler
-                // reads m_bSaveAndExit to close the form once the save completes, is cancelled or
-                // fails.
+                // reads m_bSaveAndExit to close the form once the save completes or fails.
                 m_bSaveAndExit = true;
                 m_bSavingInProgress = true;
                 this._commandsManager.SaveAll(this._applicationSettings.OutputFileType,
@@ -408,9 +409,8 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
        
         private void DocumentManager_DocumentSaved(object sender, ProgressReport e)
         {
-            // Completion and user cancel share one path: the status text is kept and the document
-            // counts as saved.
-            if (e.Completed || e.UserCanceled)
+            // On completion the status text is kept and the document counts as saved.
+            if (e.Completed)
             {
                 barStaticItem_Statusbar_StatusMessage.Caption = e.Status;
 
@@ -425,8 +425,17 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
                     this.Close();
                 }
             }
-            else if (e.Error)
+            else if (e.Error || e.UserCanceled)
             {
+                // A cancelled save keeps the form open with its pages unsaved: the next close asks
+                // again, and a new token lets the next save run.
+                if (e.UserCanceled)
+                {
+                    m_bSaveAndExit = false;
+                    m_bAskedSaveOnce = false;
+                    m_oCancellationTokenSource.Dispose();
+                    m_oCancellationTokenSource = new CancellationTokenSource();
+                }
                 barEditItem_SaveProgress.Visibility = BarItemVisibility.Never;
                 barButtonItem_SavingCancel.Visibility = BarItemVisibility.Never;
 

@@ -275,7 +275,7 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
                         
                         barButtonItem_SavingCancel.Visibility = BarItemVisibility.Always;
                         barButtonItem_SavingCancel.Enabled = true;
-                        SetSuperTip(this.m_disabledBarItemsDuringScanning, SupertipType.ItemDisable, Galtarix.VRS.UI.MainFormFS.Properties.TooltipResources.Not_Available_During_Saving);
+                        SetSuperTip(this.m_disabledBarItemsDuringSaving, SupertipType.ItemDisable, Galtarix.VRS.UI.MainFormFS.Properties.TooltipResources.Not_Available_During_Saving);
                         break;
 				}
 				// The state change that follows a stop requested before exit closes the form. The

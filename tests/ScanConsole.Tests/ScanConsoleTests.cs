@@ -427,20 +427,38 @@ namespace ScanConsole.Tests
             Directory.CreateDirectory(output);
             Environment.SetEnvironmentVariable("FSC_OUTPUT_APPTYPE", "FastScanWPF");
             Environment.SetEnvironmentVariable("FSC_OUTPUT_PATH", output);
-            m_dialogs.On<SaveAsForm>(save =>
+            Action<SaveAsForm> batch = save =>
             {
                 save.FileName = "Batch";
                 Ui.Click(save, "btnOK");
-            });
+            };
+            m_dialogs.On(batch).On(batch);
+            int kept = -1;
             try
             {
-                Start(form => Button(form, "barButtonItem_Home_File_SaveAll").PerformClick());
+                Start(form =>
+                {
+                    // A cancelled save keeps the window and its pages; the next save runs.
+                    Button(form, "barButtonItem_Home_File_SaveAll").PerformClick();
+                    Button(form, "barButtonItem_SavingCancel").PerformClick();
+                    System.Windows.Forms.Timer cancelled = new System.Windows.Forms.Timer { Interval = 100 };
+                    cancelled.Tick += delegate
+                    {
+                        if (State(form) != ApplicationState.ScannerSelected || LoopContext().MainForm != form)
+                            return;
+                        cancelled.Dispose();
+                        kept = Document(form).PageCount;
+                        Button(form, "barButtonItem_Home_File_SaveAll").PerformClick();
+                    };
+                    cancelled.Start();
+                });
             }
             finally
             {
                 Environment.SetEnvironmentVariable("FSC_OUTPUT_APPTYPE", null);
                 Environment.SetEnvironmentVariable("FSC_OUTPUT_PATH", null);
             }
+            Assert.Equal(2, kept);
             string pdf = File.ReadAllText(Path.Combine(output, "Batch.pdf"));
             Assert.Contains("/Count 2", pdf);
             // The 170 x 220 px sheets (96 dpi) in black and white at 200 dpi: 1-bit 354 x 458 px images

@@ -40,7 +40,9 @@ namespace Galtarix.VRS.UI.DocumentManagerFS
 
                 for (int i = 0; i < pageCount; i++)
                 {
-                    token.ThrowIfCancellationRequested();
+                    // A cancelled save stops here; SaveAll deletes the unfinished file.
+                    if (token.IsCancellationRequested)
+                        return;
                     if (progress != null)
                         progress(i, pages[i]);
                     int pageObj = pageObjects[i], contentObj = pageObj + 1, imageObj = pageObj + 2;
