@@ -1115,6 +1115,7 @@ namespace ScannerConfigUI
 			ConfigureSources dlg = new ConfigureSources(si);
             dlg.ClientIsAscent = m_bRunFromAscent;
 			dlg.ShowDialog();
+			dlg.Dispose();
 			// The sources dialog can change the default source and the configured sources, so the
 			// labels and buttons are refreshed after it closes.
 			DoDefaultLabels();
@@ -1408,11 +1409,11 @@ namespace ScannerConfigUI
 			// application.
 			if (m_bRunFromAscent)
 			{
-				ScannerConfig_ConfigScanner_ForAscent (si.Name, si.Driver, init_config, warnIfDriverNotInstalled, false);
+				hr = ScannerConfig_ConfigScanner_ForAscent (si.Name, si.Driver, init_config, warnIfDriverNotInstalled, false);
 			}
 			else
 			{
-				ScannerConfig_ConfigScanner (si.Name, si.Driver, init_config, warnIfDriverNotInstalled, false);
+				hr = ScannerConfig_ConfigScanner (si.Name, si.Driver, init_config, warnIfDriverNotInstalled, false);
 			}
 
 			if (hr != 0)                                // error
@@ -1536,6 +1537,11 @@ namespace ScannerConfigUI
 								case c_VRS_DRIVER_TYPE_FILE_IMPORT:
 								{
 									m_strScannerType = c_strFileImport;
+									break;
+								}
+								default:
+								{
+									m_strScannerType = "";
 									break;
 								}
 							}

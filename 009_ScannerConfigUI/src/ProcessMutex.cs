@@ -49,10 +49,11 @@ namespace ScannerConfigUI
 				if (!m_mutex.WaitOne(1000, false)) // No process id is written yet; wait a second for the mutex
 				{
 					holding = GetHoldingProcess(mutexKey);
-					// A non-null result means the mutex was not acquired, even when it is this
-					// process.
+					// The mutex was not acquired: the holder whose id is now written is returned,
+					// or this process when none is.
 					if (holding == null) // The other process did not write an id
 						return thisProcess;
+					return holding;
 				}
 			}
 			// Stored as an int, which GetHoldingProcess(key) casts back.
@@ -96,7 +97,7 @@ namespace ScannerConfigUI
 				{
 					RegistryKey mutexKey = Registry.CurrentUser.CreateSubKey(m_cRegPath);
 					mutexKey.DeleteValue(m_name);
-
+					m_mutex.ReleaseMutex();
 				}
 				m_mutex.Close();
 				m_mutex = null;

@@ -316,6 +316,7 @@ namespace ScannerConfigUI
             rc = ScannerConfig_UpdateScannerList();
             if (0 != rc)
             {
+                ScannerConfig_Close();
                 return rc;
             }
 
@@ -750,8 +751,8 @@ namespace ScannerConfigUI
 			            if( i < sa.Length )
                         {
                             string st = sa[i];
-                            // Only types 1 to 6 are restored; 7, the file-import type, and
-                            // anything else become -1, so a saved FileImport entry loses its type.
+                            // Types 1 to 7 (7 is the file-import type) are restored; anything
+                            // else becomes -1.
                             if( "1" == st )
                             {
                                 m_nVrsSupportType = c_vrs_isis;
@@ -775,6 +776,10 @@ namespace ScannerConfigUI
                             else if( "6" == st )
                             {
                                 m_nVrsSupportType = c_vrs_i600Toggle;
+                            }
+                            else if( "7" == st )
+                            {
+                                m_nVrsSupportType = c_vrs_fileImport;
                             }
                             else
                             {

@@ -156,6 +156,7 @@ namespace ScannerConfigUI
 					break;
 				case (int)ScannerData.DisplayableSupportTypes.SUPPORT_BI_MICR_AUTOFEED:
 					st = m_parent.SourceTypeInt2String(12);		
+					st=st.Trim();
 					this.SourceTypesCombo.Items.Add(st);
 					this.SourceTypesCombo.Text = st;
 					st = m_parent.SourceTypeInt2String(14);		

@@ -173,11 +173,11 @@ namespace ScannerConfigUI
 			}
 
 			//Now split the names into a string array.
-			sourceNames = sbSourceNames.ToString(0, sbSourceNames.Length).Split(new char[] { ';' }, c_sourcesMax);
+			sourceNames = sbSourceNames.ToString(0, sbSourceNames.Length).Split(new char[] { ';' });
 			// Names and types pair by position: type i belongs to name i and must parse as an int,
-			// or int.Parse throws. With the limit of 100, the last element holds any remaining
-			// text.
-			sourceTypes = sbSourceTypes.ToString(0, sbSourceTypes.Length).Split(new char[] { ';' }, c_sourcesMax);
+			// or int.Parse throws. Every returned pair is listed, also when the buffers were too
+			// small for all of them.
+			sourceTypes = sbSourceTypes.ToString(0, sbSourceTypes.Length).Split(new char[] { ';' });
 
 			TreeNode nodeToSelect = null;
 
@@ -427,6 +427,7 @@ namespace ScannerConfigUI
 
 			SourceProperties frm = new SourceProperties(this, sourceName);
 			frm.ShowDialog();
+			frm.Dispose();
 			return;
 		}
 

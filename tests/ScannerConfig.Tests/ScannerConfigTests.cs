@@ -181,7 +181,10 @@ namespace ScannerConfig.Tests
                 Select(dlg, "Acme FS-200");
                 restoreEnabled = Ui.Get<Button>(dlg, "RestoreDefaultsButton").Enabled;
                 Ui.Click(dlg, "RestoreDefaultsButton");
-                File.AppendAllText(DeviceList, "Orbix|Orbix Nova|nova.ds|1|1|2\n");
+                // A scanner gone from the device list since the list was read cannot be the default.
+                File.WriteAllText(DeviceList, Devices.Replace("Acme|Acme FS-200|acme.pxl|1|1|1\n", ""));
+                Ui.Click(dlg, "SetDefaultButton");
+                File.WriteAllText(DeviceList, Devices + "Orbix|Orbix Nova|nova.ds|1|1|2\n");
                 Ui.Click(dlg, "RefreshListButton");
                 afterRefresh = Manufacturers(dlg);
                 dlg.Close();
@@ -193,6 +196,7 @@ namespace ScannerConfig.Tests
             Assert.DoesNotContain("Own=", StoreText);
             Assert.Contains("DefaultSource=Acme FS-200 - ", StoreText);
             Assert.Equal("Acme(1) Orbix(2)", afterRefresh);
+            Assert.Equal(string.Format(Res("Error_Configure_Scanner"), 1), dialogs.LastMessage);
         }
 
         [Fact]
@@ -276,6 +280,27 @@ namespace ScannerConfig.Tests
             Assert.True(alignmentEnabled);
             Assert.Equal("Invoices* Orbix DocuFeed - TWAIN Orbix DocuFeed - TWAIN AIPE Orbix DocuFeed - TWAIN VRS Orbix DocuFeed - TWAIN VRS AIPE", afterStandard);
             Assert.Equal("Orbix DocuFeed - TWAIN Orbix DocuFeed - TWAIN AIPE Orbix DocuFeed - TWAIN VRS Orbix DocuFeed - TWAIN VRS AIPE*", afterDelete);
+        }
+
+        [Fact]
+        public void Configure_sources_lists_more_sources_than_its_split_limit()
+        {
+            string sources = "";
+            for (int i = 1; i <= 150; i++)
+                sources += "S" + i.ToString("D3") + "=11,0,1,82,1\n";
+            SetStore("[ScannerConfig\\Sources\\Acme FS-200]\n" + sources);
+            int listed = 0;
+            Launch(new ModalDialogs().On<ConfigureScanner>(dlg =>
+            {
+                Select(dlg, "Acme FS-200");
+                Ui.Click(dlg, "ConfigureSourcesButton");
+                dlg.Close();
+            }).On<ConfigureSources>(src =>
+            {
+                listed = Ui.Get<TreeView>(src, "SourceList").Nodes.Count;
+                src.Close();
+            }));
+            Assert.Equal(150, listed);
         }
 
         static string ListText(TreeView list)
