@@ -200,7 +200,7 @@ namespace Galtarix.VRS.Administration.Console
                 }   
             }
             catch (AbandonedMutexException) {  // Windows can abandon an app / thread internal mutex. This is unlikely to happen but would crash the application as this exception would propagate up the stack, so catch it.
-                bNewlyCreated = false;
+                bNewlyCreated = true;   // The wait still gave this thread ownership of the mutex
             }
             catch { }
             // end Single Instance Enforcement using Named Mutex
@@ -223,9 +223,10 @@ namespace Galtarix.VRS.Administration.Console
                         }
                     } catch (Exception ex)
                     {
-                        // Failures in the profile manager path are only logged. Exit(null) still
-                        // records Normal and returns SUCCESS.
+                        // A failure in the profile manager path records CrashedAppExit and
+                        // returns ERROR_UNKNOWN (2), as in the main console path.
                         LogManager.GetInstance().Log(this, ex, LogLevel.Error);
+                        return Exit(ex);
                     }
                     return Exit(null);
                 }
@@ -266,7 +267,7 @@ namespace Galtarix.VRS.Administration.Console
                                         sErrMsg = string.Format(Resources.Error_InstallerCallDeactivate, nRetCode);
                                     }
                                 }
-                                else if (frmAdminDialog.StartupOptions.Scanner)
+                                else if (frmAdminDialog.StartupOptions.Scanner && !string.IsNullOrEmpty(aso.DefaultScanner))
                                 {
                                     //Call the silent function
                                     nRetCode = frmAdminDialog.SilentScannerConfigure(aso.DefaultScanner);
@@ -304,7 +305,9 @@ namespace Galtarix.VRS.Administration.Console
                                 }
 
                                 // The silent task's own code becomes the return value, with
-                                // SUCCESS (0) when it succeeded.
+                                // SUCCESS (0) when it succeeded; Exit releases the mutex and
+                                // records Normal.
+                                Exit(null);
                                 return nRetCode;
                             }
                             else
@@ -318,6 +321,7 @@ namespace Galtarix.VRS.Administration.Console
                                 // exit code instead of Exit's result.
                                 if (aso.Register)
                                 {
+                                    Exit(null);
                                     return (int)KAdminServices.GetOEMState();
                                 }
                             }                                
@@ -340,7 +344,7 @@ namespace Galtarix.VRS.Administration.Console
             else
             {
                 // Reached whenever ownership was not obtained: mutex open in another process,
-                // access denied, wait timeout, or abandoned mutex.
+                // access denied or wait timeout.
                 MsgBox.ShowError(Properties.Resources.Startup_AnotherInstanceRunning, Properties.Resources.ApplicationName);
                 Commons.WriteToEventLog("Galtarix VRS Administration Console", Properties.Resources.Startup_AnotherInstanceRunning, EventLogEntryType.Error);
                 return ERROR_ALREADYRUNNING;

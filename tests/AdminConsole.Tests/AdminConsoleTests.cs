@@ -141,6 +141,12 @@ namespace AdminConsole.Tests
             Assert.Contains(string.Format(Console("Error_StartMenuCallToggle"), 2), log);
             Assert.Contains(string.Format(Console("Error_InstallerCallCorporateRegister"), -3, "Acme", "0123ABCD"), log);
             Assert.Equal("Acme FS-200", StoreText.Split(new[] { "DefaultScanner=" }, StringSplitOptions.None)[1].Split('\n')[0]);
+            Assert.Equal("Normal", AppState());
+            // A registration launch without a name or code opens the console; closing it ends the run.
+            ModalDialogs dialogs = new ModalDialogs();
+            dialogs.On<AdminDialog>(dialog => dialog.Close());
+            RunConsole(dialogs, "-register");
+            Assert.Equal("Normal", AppState());
         }
 
         [Fact]
