@@ -122,7 +122,10 @@ namespace Galtarix.ServiceUtil
 
         public Boolean StartService(String strServiceName, ref Boolean bAlreadyStarted)
         {
-            return(StartService(new ServiceController(strServiceName), ref bAlreadyStarted));
+            using(ServiceController oService = new ServiceController(strServiceName))
+            {
+                return(StartService(oService, ref bAlreadyStarted));
+            }
         }
 
         /// <summary>
