@@ -9,7 +9,7 @@ namespace Galtarix.VRS.Administration.Console
 {
     /// <summary>
     /// The Shared Profiles section: the scanner's profiles shared through the VRS Repository
-    /// Service. Each button runs one repository job and shows its result and message.
+    /// Service. Each button runs one repository call and shows its result and message.
     /// </summary>
     public class SharedProfilesPage : UserControl
     {
@@ -35,26 +35,26 @@ namespace Galtarix.VRS.Administration.Console
             m_result.Size = new Size(640, 60);
             Controls.Add(m_result);
 
-            AddJob("Download Required?", 0, () =>
+            AddButton("Download Required?", 0, () =>
             {
                 string message;
                 bool required = m_proxy.DownloadRequired(Scanner, out message);
-                Show(required ? "A download is required." : "The profiles are up to date.", message);
+                ShowResult(required ? "A download is required." : "The profiles are up to date.", message);
             });
-            AddJob("Download Profiles", 1, () => { string m; Show(m_proxy.DownloadProfiles(Scanner, out m), m); });
-            AddJob("Publish Profiles", 2, () =>
+            AddButton("Download Profiles", 1, () => { string m; ShowResult(m_proxy.DownloadProfiles(Scanner, out m), m); });
+            AddButton("Publish Profiles", 2, () =>
             {
                 string m;
-                Show(m_proxy.PublishProfile(new ArrayList(SelectedProfiles()), VRSRepositoryUtilities.ProfilesFolder, Scanner, out m), m);
+                ShowResult(m_proxy.PublishProfile(new ArrayList(SelectedProfiles()), VRSRepositoryUtilities.ProfilesFolder, Scanner, out m), m);
             });
-            AddJob("Delete Published Profile", 3, () =>
+            AddButton("Delete Published Profile", 3, () =>
             {
                 string m;
                 foreach (string profile in SelectedProfiles())
-                    Show(m_proxy.DeletePublishedProfile(Scanner, profile, out m), m);
+                    ShowResult(m_proxy.DeletePublishedProfile(Scanner, profile, out m), m);
             });
-            AddJob("Download Training Data", 4, () => { string m; Show(m_proxy.DownloadTrainingData(Scanner, out m), m); });
-            AddJob("Publish Training Data", 5, () => { string m; Show(m_proxy.PublishTrainingData(Scanner, out m), m); });
+            AddButton("Download Training Data", 4, () => { string m; ShowResult(m_proxy.DownloadTrainingData(Scanner, out m), m); });
+            AddButton("Publish Training Data", 5, () => { string m; ShowResult(m_proxy.PublishTrainingData(Scanner, out m), m); });
 
             m_proxy = VRSRepositoryServiceProxy.CreateInstance();
             OutsideUiContext(() => m_proxy.Initialize(VRSRepositoryUtilities.GetInstallationType()));
@@ -66,13 +66,13 @@ namespace Galtarix.VRS.Administration.Console
             get { return m_scanner.Text.Trim(); }
         }
 
-        private void AddJob(string text, int row, MethodInvoker job)
+        private void AddButton(string text, int row, MethodInvoker call)
         {
             Button button = new Button { Text = text, Location = new Point(412, 66 + row * 34), Size = new Size(200, 28) };
             button.Click += delegate
             {
                 Cursor = Cursors.WaitCursor;
-                OutsideUiContext(job);
+                OutsideUiContext(call);
                 Cursor = Cursors.Default;
                 ReloadProfiles();
             };
@@ -105,7 +105,7 @@ namespace Galtarix.VRS.Administration.Console
             return names;
         }
 
-        private void Show(object result, string message)
+        private void ShowResult(object result, string message)
         {
             m_result.Text = string.IsNullOrEmpty(message) ? result.ToString() : result + ": " + message;
         }
