@@ -223,8 +223,8 @@ namespace Galtarix.VRS.Administration.Console.DeviceHealth
 
             if (ret == true)
             {
-                string analysisEnabled = enableTargetSheetProcessing ? "E" : "D";
-                m_ReplyDeviceHealth = SendCommand($"`S,{analysisEnabled},");
+                string analysisArgument = enableTargetSheetProcessing ? "E" : "D";
+                m_ReplyDeviceHealth = SendCommand($"`S,{analysisArgument},");
                 // Only the exact reply "`Y" counts as success. m_AnalysisEnabled is changed only
                 // in that case, so SaveSettings persists the last state the agent accepted.
                 ret = m_ReplyDeviceHealth.Equals("`Y");
