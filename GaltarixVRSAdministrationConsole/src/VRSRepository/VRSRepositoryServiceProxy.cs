@@ -135,13 +135,13 @@ namespace Galtarix.VRS.Administration.Console.VRSRepository
             // The marker file sits beside the profiles, for example
             // "<ProfilesFolder>\Scanner1.download". It holds the server publish time in ticks,
             // written by StoreLastPublished.
-            string syncTime = string.Format("{0}\\{1}{2}", VRSRepositoryUtilities.ProfilesFolder, scannerName, VRSRepositoryUtilities.c_DownloadExt);
-            if (File.Exists(syncTime))
+            string syncTimeFile = string.Format("{0}\\{1}{2}", VRSRepositoryUtilities.ProfilesFolder, scannerName, VRSRepositoryUtilities.c_DownloadExt);
+            if (File.Exists(syncTimeFile))
             {
                 long ticks;
                 // An unreadable or corrupt marker counts as never synchronised, so a download is
                 // forced.
-                if (long.TryParse(File.ReadAllText(syncTime), out ticks))
+                if (long.TryParse(File.ReadAllText(syncTimeFile), out ticks))
                 {
                     // The stored ticks come from the server's DateTime, so both sides of this
                     // comparison are on the server's clock and not the local one.
