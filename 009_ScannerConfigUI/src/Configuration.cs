@@ -78,15 +78,15 @@ namespace ScannerConfigUI
 
 		public static int GetSetting(string SectionName, string SettingName, int DefaultValue)
 		{
-			int num;
-			num = DefaultValue;
+			int setting;
+			setting = DefaultValue;
 			try
 			{
 				int num1 = DefaultValue;
 				string strValue = Configuration.GetSetting(SectionName, SettingName, num1.ToString());
 				if (strValue.Length > 0)
 				{
-					num = int.Parse(strValue);
+					setting = int.Parse(strValue);
 				}
 			}
 			catch (Exception exception)
@@ -94,20 +94,20 @@ namespace ScannerConfigUI
 				EventLogger.log("Error parsing setting string to int: " + SectionName + ":" + SettingName +
 					" Exception " + exception.ToString());
 			}
-			return num;
+			return setting;
 		}
 
 		public static bool GetSetting(string SectionName, string SettingName, bool DefaultValue)
 		{
-			bool flag;
-			flag = DefaultValue;
+			bool setting;
+			setting = DefaultValue;
 			try
 			{
 				bool defaultValue = DefaultValue;
 				string strValue = Configuration.GetSetting(SectionName, SettingName, defaultValue.ToString());
 				if (strValue.Length > 0)
 				{
-					flag = bool.Parse(strValue);
+					setting = bool.Parse(strValue);
 				}
 			}
 			catch (Exception exception)
@@ -115,7 +115,7 @@ namespace ScannerConfigUI
 				EventLogger.log("Error parsing setting string to boolean: " + SectionName + ":" + SettingName +
 					" Exception " + exception.ToString());
 			}
-			return flag;
+			return setting;
 		}
 
 		public static DateTime GetSetting(string SectionName, string SettingName, DateTime DefaultValue)

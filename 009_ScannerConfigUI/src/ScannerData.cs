@@ -259,10 +259,10 @@ namespace ScannerConfigUI
                 pMfr = (Manufacturer)m_MfgList[i];
 
                 // iterate the scanner list for this manufacturer
-                int iCount3 = pMfr.ScannerList.Count;
+                int scannerCount = pMfr.ScannerList.Count;
                 // Keys run across all manufacturers in one sequence starting at "0", matching the
                 // order Deserialize reads them; the return code of each write is ignored.
-                for (int j = 0; j < iCount3; j++)
+                for (int j = 0; j < scannerCount; j++)
                 {
                     pScannerInfo = (ScannerInfo)pMfr.ScannerList[j];
                     string sKey = iRecord.ToString();

@@ -417,7 +417,7 @@ namespace ScannerConfigUI
 			resources.ApplyResources(this.EnableWidthAlignmentCheckbox, "EnableWidthAlignmentCheckbox");
 			this.EnableWidthAlignmentCheckbox.Name = "EnableWidthAlignmentCheckbox";
 			this.helpProvider1.SetShowHelp(this.EnableWidthAlignmentCheckbox, ((bool)(resources.GetObject("EnableWidthAlignmentCheckbox.ShowHelp"))));
-			this.EnableWidthAlignmentCheckbox.CheckedChanged += new System.EventHandler(this.EnableWidthAlighment_CheckStateChanged);
+			this.EnableWidthAlignmentCheckbox.CheckedChanged += new System.EventHandler(this.EnableWidthAlignment_CheckedChanged);
 			// 
 			// OK
 			// 
@@ -779,7 +779,7 @@ namespace ScannerConfigUI
 			ScannerConfigHelp.ShowHelp(this, c_helpTopic);
 		}
 		// Change of the check box for enable width alignment.
-		private void EnableWidthAlighment_CheckStateChanged(object sender, System.EventArgs e)
+		private void EnableWidthAlignment_CheckedChanged(object sender, System.EventArgs e)
 		{
 			bool bEnabled=false;
 			if(EnableWidthAlignmentCheckbox.Checked == true)

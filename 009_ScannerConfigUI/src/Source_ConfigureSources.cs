@@ -66,14 +66,14 @@ namespace ScannerConfigUI
 			set{ m_ClientIsAscent = value; }
 		}
 
-		private SoruceTypeDictionary m_sourceTypeDictionary;
+		private SourceTypeDictionary m_sourceTypeDictionary;
 		/// <summary>
 		/// Maps the numeric source type, as decimal text, to its display string. It is built after
 		/// the constructor's first InitList, so nothing on that path may read it.
 		/// </summary>
 		private void initSourceTypeDictionary()
 		{
-			m_sourceTypeDictionary = new SoruceTypeDictionary();
+			m_sourceTypeDictionary = new SourceTypeDictionary();
 			
 			m_sourceTypeDictionary.Add( (11).ToString(), "Software VRS -- ISIS scanning with Image Processing (AIPE)");
 			m_sourceTypeDictionary.Add( (12).ToString(), "Software VRS -- ISIS scanning");
@@ -784,7 +784,7 @@ namespace ScannerConfigUI
 	/// Hashtable-backed map limited to string keys and values; the On... overrides throw
 	/// ArgumentException for any other exact type.
 	/// </summary>
-	public class SoruceTypeDictionary : DictionaryBase
+	public class SourceTypeDictionary : DictionaryBase
 	{
 		public string this[string key]
 		{
