@@ -82,8 +82,7 @@ namespace ScannerConfigUI
 			setting = DefaultValue;
 			try
 			{
-				int num1 = DefaultValue;
-				string strValue = Configuration.GetSetting(SectionName, SettingName, num1.ToString());
+				string strValue = Configuration.GetSetting(SectionName, SettingName, DefaultValue.ToString());
 				if (strValue.Length > 0)
 				{
 					setting = int.Parse(strValue);
@@ -103,8 +102,7 @@ namespace ScannerConfigUI
 			setting = DefaultValue;
 			try
 			{
-				bool defaultValue = DefaultValue;
-				string strValue = Configuration.GetSetting(SectionName, SettingName, defaultValue.ToString());
+				string strValue = Configuration.GetSetting(SectionName, SettingName, DefaultValue.ToString());
 				if (strValue.Length > 0)
 				{
 					setting = bool.Parse(strValue);
@@ -124,8 +122,7 @@ namespace ScannerConfigUI
 			dateTime = DefaultValue;
 			try
 			{
-				DateTime defaultValue = DefaultValue;
-				string strValue = Configuration.GetSetting(SectionName, SettingName, defaultValue.ToShortDateString());
+				string strValue = Configuration.GetSetting(SectionName, SettingName, DefaultValue.ToShortDateString());
 				if (strValue.Length > 0)
 				{
 					dateTime = DateTime.Parse(strValue);
@@ -191,20 +188,17 @@ namespace ScannerConfigUI
 
 		public static void SaveSetting(string SectionName, string SettingName, int SettingValue)
 		{
-			int settingValue = SettingValue;
-			Configuration.SaveSetting(SectionName, SettingName, settingValue.ToString());
+			Configuration.SaveSetting(SectionName, SettingName, SettingValue.ToString());
 		}
 
 		public static void SaveSetting(string SectionName, string SettingName, bool SettingValue)
 		{
-			bool settingValue = SettingValue;
-			Configuration.SaveSetting(SectionName, SettingName, settingValue.ToString());
+			Configuration.SaveSetting(SectionName, SettingName, SettingValue.ToString());
 		}
 
 		public static void SaveSetting(string SectionName, string SettingName, DateTime SettingValue)
 		{
-			DateTime settingValue = SettingValue;
-			Configuration.SaveSetting(SectionName, SettingName, settingValue.ToShortDateString());
+			Configuration.SaveSetting(SectionName, SettingName, SettingValue.ToShortDateString());
 		}
 
 		public static void Close()

@@ -936,7 +936,7 @@ namespace ScannerConfigUI
                 Manufacturer = "Galtarix";
                 VRSCertified = true;
                 DriverInstalled = true;
-                VrsSupportType = (int)c_vrs_fileImport;
+                VrsSupportType = c_vrs_fileImport;
             }
         }
 

@@ -254,15 +254,13 @@ namespace ScannerConfigUI
 
 			if (sourceName.Equals(""))
 			{
-				string st = String.Format(ScannerConfigUI.Properties.Resources.UI_CreateSourceFor, m_parent.GetScannerInfo().Name);
-				this.Text = st;
+				this.Text = String.Format(ScannerConfigUI.Properties.Resources.UI_CreateSourceFor, m_parent.GetScannerInfo().Name);
 
 				this.AddAllApplicableSourceTypes();
 			}
 			else // We are modifying existing source
 			{
-				string st = String.Format(ScannerConfigUI.Properties.Resources.UI_SourcePropertiesFor, sourceName);
-				this.Text = st;
+				this.Text = String.Format(ScannerConfigUI.Properties.Resources.UI_SourcePropertiesFor, sourceName);
 
 				this.DisplaySourceProperties();
 				this.SourceNameText.Text = sourceName;

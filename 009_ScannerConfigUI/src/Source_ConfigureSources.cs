@@ -117,8 +117,7 @@ namespace ScannerConfigUI
 				if( val.Equals(sourceType) )
 				{
 					String key = (string)de.Key;
-					int i = int.Parse(key);
-					return i;
+					return int.Parse(key);
 				}
 			}
 
@@ -137,7 +136,7 @@ namespace ScannerConfigUI
 			//Cache the selected node.
 			string selectedNode = null;
 			if(SourceList.SelectedNode != null)
-			    selectedNode = ((TreeNode)SourceList.SelectedNode).Text;
+			    selectedNode = SourceList.SelectedNode.Text;
 
 
 			SourceList.Nodes.Clear();
@@ -236,8 +235,7 @@ namespace ScannerConfigUI
 			c_helpTopic = Properties.Resources.UI_Help_File_SCU_Dialog2_HTM;
 			helpProvider1.HelpNamespace = ScannerConfigHelp.getHelpFilePath();
 
-			string title = string.Format(Properties.Resources.DialogTitle_ConfigureSourcesFor,m_ScannerInfo.Name);
-			this.Text = title;
+			this.Text = string.Format(Properties.Resources.DialogTitle_ConfigureSourcesFor,m_ScannerInfo.Name);
 
 			InitList();
 
@@ -388,7 +386,7 @@ namespace ScannerConfigUI
 					if(m_SourceListPrevCursorPosition != Cursor.Position)
 					{
 						SourceListNodeTag tag = (SourceListNodeTag)node.Tag;
-						Source_Tooltip.SetToolTip(this.SourceList,(string)m_sourceTypeDictionary[tag.m_sourceTypeInt.ToString()]);
+						Source_Tooltip.SetToolTip(this.SourceList,m_sourceTypeDictionary[tag.m_sourceTypeInt.ToString()]);
 					}
 				}
 				else
@@ -830,20 +828,14 @@ namespace ScannerConfigUI
 			if(key.GetType() != System.Type.GetType("System.String"))
 			throw new ArgumentException("key must be of type String.","key");
 			 
-			string v1 = (string)key;
-
 			if (value.GetType() != System.Type.GetType("System.String"))
 				throw new ArgumentException("value must be of type String.","value");
-
-			string v2 = (string)value;
 		}
 
 		protected override void OnRemove(Object key, Object value)
 		{
 			if (key.GetType() != System.Type.GetType("System.String"))
 				throw new ArgumentException("key must be of type String.","key");
-			 
-			string v1 = (string)key;
 		}
 
 		protected override void OnSet(Object key, Object oldValue, Object newValue)
@@ -851,12 +843,8 @@ namespace ScannerConfigUI
 			if (key.GetType() != System.Type.GetType("System.String"))
 				throw new ArgumentException("key must be of type String.","key");
 			 
-			string v1 = (string)key;
-
 			if (newValue.GetType() != System.Type.GetType("System.String"))
 				throw new ArgumentException("newValue must be of type String.","newValue");
-
-			string v2 = (string)newValue;
 		}
 
 		protected override void OnValidate(Object key, Object value)
@@ -864,12 +852,8 @@ namespace ScannerConfigUI
 			if (key.GetType() != System.Type.GetType("System.String"))
 				throw new ArgumentException("key must be of type String.","key");
 			 
-			string v1 = (string)key;
-
 			if (value.GetType() != System.Type.GetType("System.String"))
 				throw new ArgumentException("value must be of type String.","value");
-
-			string v2 = (string)value;
 		}
 
 	}
