@@ -98,77 +98,77 @@ namespace ScannerConfigUI
 			switch(si.VrsSupportType)
 			{
 				case (int)ScannerData.DisplayableSupportTypes.SUPPORT_BI:
-					st = m_parent.SourceTypeInt2String(11);	
+					st = m_parent.SourceTypeInt2String(ScannerData.ScannerInfo.c_source_isis_vrs_aipe);	
 					st=st.Trim();
 					this.SourceTypesCombo.Items.Add(st);
 					// Setting Text on a DropDownList combo selects the matching item, so the first
 					// type added becomes the default choice. A support type with no case leaves
 					// the list empty and nothing selected.
 					this.SourceTypesCombo.Text = st;
-					st = m_parent.SourceTypeInt2String(12);	
+					st = m_parent.SourceTypeInt2String(ScannerData.ScannerInfo.c_source_isis_vrs);	
 					st=st.Trim();
 					this.SourceTypesCombo.Items.Add(st);
-					st = m_parent.SourceTypeInt2String(13);	
+					st = m_parent.SourceTypeInt2String(ScannerData.ScannerInfo.c_source_isis_aipe);	
 					st=st.Trim();
 					this.SourceTypesCombo.Items.Add(st);
-					st = m_parent.SourceTypeInt2String(14);	
+					st = m_parent.SourceTypeInt2String(ScannerData.ScannerInfo.c_source_isis);	
 					st=st.Trim();
 					this.SourceTypesCombo.Items.Add(st);
 					break;
 				case (int)ScannerData.DisplayableSupportTypes.SUPPORT_MICR:
-					st = m_parent.SourceTypeInt2String(21);	
+					st = m_parent.SourceTypeInt2String(ScannerData.ScannerInfo.c_source_twain_vrs_aipe);	
 					st=st.Trim();
 					this.SourceTypesCombo.Items.Add(st);
 					this.SourceTypesCombo.Text = st;
-					st = m_parent.SourceTypeInt2String(22);	
+					st = m_parent.SourceTypeInt2String(ScannerData.ScannerInfo.c_source_twain_vrs);	
 					st=st.Trim();
 					this.SourceTypesCombo.Items.Add(st);
-					st= m_parent.SourceTypeInt2String(23);	
+					st= m_parent.SourceTypeInt2String(ScannerData.ScannerInfo.c_source_twain_aipe);	
 					st=st.Trim();
 					this.SourceTypesCombo.Items.Add(st);
-					st = m_parent.SourceTypeInt2String(24);	
+					st = m_parent.SourceTypeInt2String(ScannerData.ScannerInfo.c_source_twain);	
 					st=st.Trim();
 					this.SourceTypesCombo.Items.Add(st);
 					break;	
 				case (int)ScannerData.DisplayableSupportTypes.SUPPORT_AUTOFEED:
-					st = m_parent.SourceTypeInt2String(31);	
+					st = m_parent.SourceTypeInt2String(ScannerData.ScannerInfo.c_source_kfxscsi_aipe);	
 					st=st.Trim();
 					this.SourceTypesCombo.Items.Add(st);
 					this.SourceTypesCombo.Text = st;
-					st = m_parent.SourceTypeInt2String(32);	
+					st = m_parent.SourceTypeInt2String(ScannerData.ScannerInfo.c_source_kfxscsi);	
 					st=st.Trim();
 					this.SourceTypesCombo.Items.Add(st);
 					break;
 				case (int)ScannerData.DisplayableSupportTypes.SUPPORT_BI_MICR:
-					st = m_parent.SourceTypeInt2String(21);		
+					st = m_parent.SourceTypeInt2String(ScannerData.ScannerInfo.c_source_twain_vrs_aipe);		
 					st=st.Trim();
 					this.SourceTypesCombo.Items.Add(st);
 					this.SourceTypesCombo.Text = st;
-					st = m_parent.SourceTypeInt2String(22);	
+					st = m_parent.SourceTypeInt2String(ScannerData.ScannerInfo.c_source_twain_vrs);	
 					st=st.Trim();
 					this.SourceTypesCombo.Items.Add(st);
 					break;
 				case (int)ScannerData.DisplayableSupportTypes.SUPPORT_BI_AUTOFEED:
-					st = m_parent.SourceTypeInt2String(13);	
+					st = m_parent.SourceTypeInt2String(ScannerData.ScannerInfo.c_source_isis_aipe);	
 					st=st.Trim();
 					this.SourceTypesCombo.Items.Add(st);
 					this.SourceTypesCombo.Text = st;
 					break;
 				case (int)ScannerData.DisplayableSupportTypes.SUPPORT_BI_MICR_AUTOFEED:
-					st = m_parent.SourceTypeInt2String(12);		
+					st = m_parent.SourceTypeInt2String(ScannerData.ScannerInfo.c_source_isis_vrs);		
 					st=st.Trim();
 					this.SourceTypesCombo.Items.Add(st);
 					this.SourceTypesCombo.Text = st;
-					st = m_parent.SourceTypeInt2String(14);		
+					st = m_parent.SourceTypeInt2String(ScannerData.ScannerInfo.c_source_isis);		
 					st=st.Trim();
 					this.SourceTypesCombo.Items.Add(st);
 					break;
 				case (int)ScannerData.DisplayableSupportTypes.SUPPORT_TWAIN_BI_GRAY:
-					st = m_parent.SourceTypeInt2String(71);	
+					st = m_parent.SourceTypeInt2String(ScannerData.ScannerInfo.c_source_file_import_aipe);	
 					st=st.Trim();
 					this.SourceTypesCombo.Items.Add(st);
 					this.SourceTypesCombo.Text = st;
-					st = m_parent.SourceTypeInt2String(72);		
+					st = m_parent.SourceTypeInt2String(ScannerData.ScannerInfo.c_source_file_import);		
 					st=st.Trim();
 					this.SourceTypesCombo.Items.Add(st);
 					break;
@@ -553,7 +553,7 @@ namespace ScannerConfigUI
 
 
 			// Make sure source does not already exist
-			System.Text.StringBuilder deviceName = new System.Text.StringBuilder(100, 100);
+			System.Text.StringBuilder deviceName = new System.Text.StringBuilder(c_nameMax, c_nameMax);
 			// Only a return of 1 counts as a duplicate; every other return value lets the name
 			// through. The buffer length passed matches the StringBuilder capacity of 100.
 			int retcode = ScannerConfig_SourceExists(sourcename, deviceName, c_nameMax);

@@ -75,21 +75,21 @@ namespace ScannerConfigUI
 		{
 			m_sourceTypeDictionary = new SourceTypeDictionary();
 			
-			m_sourceTypeDictionary.Add( (11).ToString(), "Software VRS -- ISIS scanning with Image Processing (AIPE)");
-			m_sourceTypeDictionary.Add( (12).ToString(), "Software VRS -- ISIS scanning");
-			m_sourceTypeDictionary.Add( (13).ToString(), "ISIS scanning with Image Processing (AIPE)");
-			m_sourceTypeDictionary.Add( (14).ToString(), "ISIS scanning");
+			m_sourceTypeDictionary.Add( ScannerData.ScannerInfo.c_source_isis_vrs_aipe.ToString(), "Software VRS -- ISIS scanning with Image Processing (AIPE)");
+			m_sourceTypeDictionary.Add( ScannerData.ScannerInfo.c_source_isis_vrs.ToString(), "Software VRS -- ISIS scanning");
+			m_sourceTypeDictionary.Add( ScannerData.ScannerInfo.c_source_isis_aipe.ToString(), "ISIS scanning with Image Processing (AIPE)");
+			m_sourceTypeDictionary.Add( ScannerData.ScannerInfo.c_source_isis.ToString(), "ISIS scanning");
 
-			m_sourceTypeDictionary.Add( (21).ToString(), "Software VRS -- TWAIN scanning with Image Processing (AIPE)");
-			m_sourceTypeDictionary.Add( (22).ToString(), "Software VRS -- TWAIN scanning");
-			m_sourceTypeDictionary.Add( (23).ToString(), "TWAIN scanning with Image Processing (AIPE)");
-			m_sourceTypeDictionary.Add( (24).ToString(), "TWAIN scanning");
+			m_sourceTypeDictionary.Add( ScannerData.ScannerInfo.c_source_twain_vrs_aipe.ToString(), "Software VRS -- TWAIN scanning with Image Processing (AIPE)");
+			m_sourceTypeDictionary.Add( ScannerData.ScannerInfo.c_source_twain_vrs.ToString(), "Software VRS -- TWAIN scanning");
+			m_sourceTypeDictionary.Add( ScannerData.ScannerInfo.c_source_twain_aipe.ToString(), "TWAIN scanning with Image Processing (AIPE)");
+			m_sourceTypeDictionary.Add( ScannerData.ScannerInfo.c_source_twain.ToString(), "TWAIN scanning");
 			
-			m_sourceTypeDictionary.Add( (31).ToString(), "Hardware VRS -- SCSI scanning with Image processing (AIPE)");
-			m_sourceTypeDictionary.Add( (32).ToString(), "Hardware  VRS -- SCSI scanning");
+			m_sourceTypeDictionary.Add( ScannerData.ScannerInfo.c_source_kfxscsi_aipe.ToString(), "Hardware VRS -- SCSI scanning with Image processing (AIPE)");
+			m_sourceTypeDictionary.Add( ScannerData.ScannerInfo.c_source_kfxscsi.ToString(), "Hardware  VRS -- SCSI scanning");
 
-			m_sourceTypeDictionary.Add( (71).ToString(), "Galtarix Software -- Import from disk with image processing");
-			m_sourceTypeDictionary.Add( (72).ToString(), "Galtarix Software -- Import from disk without image processing");
+			m_sourceTypeDictionary.Add( ScannerData.ScannerInfo.c_source_file_import_aipe.ToString(), "Galtarix Software -- Import from disk with image processing");
+			m_sourceTypeDictionary.Add( ScannerData.ScannerInfo.c_source_file_import.ToString(), "Galtarix Software -- Import from disk without image processing");
 		}
 
 		/// <summary>
