@@ -1,6 +1,6 @@
 /*
  * ScannerConfig.c - stand-in for ScannerConfig.dll, the native side of the VRS scanner
- * configuration utility (callers: 009_ScannerConfigUI ScannerData.cs, ConfigureScanner.cs,
+ * configuration utility (callers: ScannerConfigUI ScannerData.cs, ConfigureScanner.cs,
  * Source_ConfigureSources.cs, SourceProperties.cs; 004_ScannerConfigUtil
  * ScannerConfigLauncher.cs). All 25 ScannerConfig_* entry points the C# declares.
  *
