@@ -1,7 +1,7 @@
 /*
  * ScannerConfig.c - stand-in for ScannerConfig.dll, the native side of the VRS scanner
  * configuration utility (callers: ScannerConfigUI ScannerData.cs, ConfigureScanner.cs,
- * Source_ConfigureSources.cs, SourceProperties.cs; 004_ScannerConfigUtil
+ * Source_ConfigureSources.cs, SourceProperties.cs; ScannerConfigUtil
  * ScannerConfigLauncher.cs). All 25 ScannerConfig_* entry points the C# declares.
  *
  * Where the state lives (all persisted, so other programs and later runs see it):
