@@ -38,7 +38,7 @@ namespace Galtarix.VRS.UI.Tray
 
 		/// <summary>
 		/// Returns the file URI to the current CHM; is used to check that current version of help file is up to date. Could take into account a
-		/// user's language preference if the localized version of the file is installed on a local machine. An None or empty return value prevents
+		/// user's language preference if the localized version of the file is installed on a local machine. A null or empty return value prevents
 		/// checking.
 		/// </summary>
 		protected override string GetHelpFileUri(object helpID)

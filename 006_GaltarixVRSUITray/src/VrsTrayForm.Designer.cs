@@ -56,7 +56,7 @@ namespace Galtarix.VRS.UI.Tray
             barButtonItem_LaunchAdminConsole.ItemClick -= BarButtonItem_LaunchAdminConsole_ItemClick;
             barButtonItem_Help.ItemClick -= BarButtonItem_Help_ItemClick;
 
-            vrsTrayComponent1.LeftButtonDoubleClicked -= VrsTrayComPonent1_LeftButtonDoubleClicked;
+            vrsTrayComponent1.LeftButtonDoubleClicked -= VrsTrayComponent1_LeftButtonDoubleClicked;
 
             alertControl1.ButtonClick -= AlertControl1_ButtonClick;
             alertControl1.BeforeFormShow -= AlertControl1_BeforeFormShow;
@@ -354,7 +354,7 @@ namespace Galtarix.VRS.UI.Tray
             this.vrsTrayComponent1.Menu = this.popupMenu_TrayMenu;
             this.vrsTrayComponent1.OwnerForm = this;
             this.vrsTrayComponent1.Tooltip = "Galtarix VRS Elite";
-            this.vrsTrayComponent1.LeftButtonDoubleClicked += new System.EventHandler(this.VrsTrayComPonent1_LeftButtonDoubleClicked);
+            this.vrsTrayComponent1.LeftButtonDoubleClicked += new System.EventHandler(this.VrsTrayComponent1_LeftButtonDoubleClicked);
             // 
             // alertControl1
             // 

@@ -449,8 +449,8 @@ namespace Galtarix.VRS.UI.Tray
 
         private void UpdateAutoProfiling()
         {
-            var profileingController = (ToggleSetting)GetController(TrayControllerId.AutoProfiling);
-            barCheckItem_Profile_AutoSelect.Checked = profileingController.Value;
+            var autoProfilingController = (ToggleSetting)GetController(TrayControllerId.AutoProfiling);
+            barCheckItem_Profile_AutoSelect.Checked = autoProfilingController.Value;
         }
 
         private void UpdateAutoResolve()
@@ -469,7 +469,7 @@ namespace Galtarix.VRS.UI.Tray
             profileController.Value = index;
         }
 
-        private void VrsTrayComPonent1_LeftButtonDoubleClicked(object sender, EventArgs e)
+        private void VrsTrayComponent1_LeftButtonDoubleClicked(object sender, EventArgs e)
         {
             // A double click reloads the settings first, so the enabled check uses current state.
             // When the tray is disabled, it beeps instead of opening the preview.
@@ -576,8 +576,8 @@ namespace Galtarix.VRS.UI.Tray
 
         private void SetAutoProfiling()
         {
-            var showProfilingController = (ToggleSetting)GetController(TrayControllerId.AutoProfiling);
-            showProfilingController.Value = barCheckItem_Profile_AutoSelect.Checked;
+            var autoProfilingController = (ToggleSetting)GetController(TrayControllerId.AutoProfiling);
+            autoProfilingController.Value = barCheckItem_Profile_AutoSelect.Checked;
         }
 
         private void SetQCStopsMode(VrsTraySettingsManager.QCStopsMode stopsMode)
