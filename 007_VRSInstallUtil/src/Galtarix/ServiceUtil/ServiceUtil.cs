@@ -26,18 +26,18 @@ namespace Galtarix.ServiceUtil
         public Boolean FindAndStopServiceByExecutable(
             String strExecutable,
             ref String strServiceName,
-            ref Boolean bSalServerAlreadyStopped,
+            ref Boolean bAlreadyStopped,
             Boolean bTryShortPath
         )
         {
             String strPath = null;
-            String strFullPath;
+            String strShortExecutable;
             StringBuilder strShortPath = new StringBuilder(256);
 
-            // strFullPath holds the 8.3 short form of the executable; if the call fails it stays
-            // empty and only the direct comparison can match.
+            // strShortExecutable holds the 8.3 short form of the executable; if the call fails it
+            // stays empty and only the direct comparison can match.
             GetShortPathName(strExecutable, strShortPath, 256);
-            strFullPath = strShortPath.ToString();
+            strShortExecutable = strShortPath.ToString();
 
             foreach(ServiceController oSvc in ServiceController.GetServices())
             {
@@ -90,7 +90,7 @@ namespace Galtarix.ServiceUtil
                             Boolean bFound = false;
                             if(
                                 strExecutable.Equals(strPath, StringComparison.OrdinalIgnoreCase) ||
-                                strFullPath.Equals(strPath, StringComparison.OrdinalIgnoreCase)
+                                strShortExecutable.Equals(strPath, StringComparison.OrdinalIgnoreCase)
                             )
                             {
                                 strServiceName = oInfo.Name;
@@ -102,7 +102,7 @@ namespace Galtarix.ServiceUtil
                                 // of the same file still compare equal; this reuses the buffer
                                 // from the first call.
                                 if((GetShortPathName(strPath, strShortPath, 256) > 0) &&
-                                    strFullPath.Equals(strShortPath.ToString(), StringComparison.OrdinalIgnoreCase))
+                                    strShortExecutable.Equals(strShortPath.ToString(), StringComparison.OrdinalIgnoreCase))
                                 {
                                     strServiceName = oInfo.Name;
                                     bFound = true;
@@ -110,7 +110,7 @@ namespace Galtarix.ServiceUtil
                             }
                             if(bFound)
                             {
-                                StopService(oInfo.Name, ref bSalServerAlreadyStopped);
+                                StopService(oInfo.Name, ref bAlreadyStopped);
                                 return true;
                             }
                         }
