@@ -29,7 +29,7 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
 {
     public partial class MainForm : RibbonForm, IKeyboardActor
     {
-        #region Shotcut keys
+        #region Shortcut keys
 
         public ShortcutKeysManager SKManager
         {
@@ -55,7 +55,7 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
             //Assign the shortcut keys for each control on Ribbon
             AssignRibbonShortcutKeys();
             //Assign the shortcut keys for each control on Statusbar
-            AssignStatusBarItemShorcutKeys();
+            AssignStatusBarItemShortcutKeys();
         }
 
         /// <summary>
@@ -105,7 +105,7 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
         /// <summary>
         /// Assign the shortcut keys for each control on StatusBar
         /// </summary>
-        private void AssignStatusBarItemShorcutKeys()
+        private void AssignStatusBarItemShortcutKeys()
         {
             AssignStatusBarItemShortcutKey(DorvolinRibbonStatusBarControlEnum.PageFit, KeyboardAction.PageFit);
             AssignStatusBarItemShortcutKey(DorvolinRibbonStatusBarControlEnum.VerticalFit, KeyboardAction.VerticalFit);
@@ -203,7 +203,7 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
             return base.ProcessCmdKey(ref msg, keyData);
         }
 
-        #endregion Shotcut keys
+        #endregion Shortcut keys
 
         #region Tooltips
 
@@ -309,11 +309,11 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
             // Leaves barcode reading off no matter what it was before the loop.
             _scanSettings.BarcodeReading.Value = false;  //Restore the barcode reading state
 
-            Controller controller2 = _scanSettings.GetController(ScanSettingsId.PatchTypes);
-            SetToolTip(barButtonItem_ScanSettings_PatchCode_Types, controller2.Description, true);
+            Controller patchTypesController = _scanSettings.GetController(ScanSettingsId.PatchTypes);
+            SetToolTip(barButtonItem_ScanSettings_PatchCode_Types, patchTypesController.Description, true);
             // The controller's name is taken from the button caption, so the setting is shown
             // under the ribbon's wording.
-            controller2.Name = barButtonItem_ScanSettings_PatchCode_Types.Caption;
+            patchTypesController.Name = barButtonItem_ScanSettings_PatchCode_Types.Caption;
 
             SetToolTip(barButtonItem_Resources_Support_Help, GetTooltipFromTooltipResources(barButtonItem_Resources_Support_Help), SKManager.GetShortcutKeyOf(this, KeyboardAction.Resources_Support_Help)[0]);
         }
@@ -490,13 +490,13 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
         {
             // Passing components adds the controller to the form's container, so it is disposed
             // with the form.
-            ToolTipController toolTipController1 = new ToolTipController(components);
+            ToolTipController balloonToolTipController = new ToolTipController(components);
             // The balloon hides itself after 10000 ms, that is 10 seconds.
-            toolTipController1.AutoPopDelay = 10000;
-            toolTipController1.Rounded = true;
-            toolTipController1.ShowBeak = true;
+            balloonToolTipController.AutoPopDelay = 10000;
+            balloonToolTipController.Rounded = true;
+            balloonToolTipController.ShowBeak = true;
 
-            return toolTipController1;
+            return balloonToolTipController;
         }
 
         /// <summary>

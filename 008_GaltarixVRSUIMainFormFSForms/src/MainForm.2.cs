@@ -465,7 +465,7 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
         /// Each colour button is pressed only when it matches the current mode, and enabled only
         /// when the scanner allows that mode, so a current mode can show as pressed while disabled.
         /// </summary>
-        private void UpdateColorGroupSetingsState(DiscreteSetting<Galtarix.Eclipse.Toolkit.ColorMode> setting)
+        private void UpdateColorGroupSettingsState(DiscreteSetting<Galtarix.Eclipse.Toolkit.ColorMode> setting)
         {
             Galtarix.Eclipse.Toolkit.ColorMode colorMode = setting.Value;
 

@@ -202,11 +202,11 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
                 }
             }
 
-            BarEditItem item2 = barEditItem_ScanSettings_ImprintingAnnotation_FontSize;
-            item2.EditValue = (int)setting.Value;
-            item2.Enabled = setting.Enabled;
+            BarEditItem editItem = barEditItem_ScanSettings_ImprintingAnnotation_FontSize;
+            editItem.EditValue = (int)setting.Value;
+            editItem.Enabled = setting.Enabled;
 
-            TooltipHelper.SetSupertip(item2, SupertipType.DisabledMessage, setting.DisabledMessage);
+            TooltipHelper.SetSupertip(editItem, SupertipType.DisabledMessage, setting.DisabledMessage);
         }
 
         private void UpdateImprinterCounterLeftOffset(RangeSetting setting, Changes changes)
@@ -255,11 +255,11 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
                 }
             }
 
-            BarEditItem item2 = barEditItem_ScanSettings_ImprintingAnnotation_TextOrientation;
-            item2.EditValue = (int)setting.Value;
-            item2.Enabled = setting.Enabled;
+            BarEditItem editItem = barEditItem_ScanSettings_ImprintingAnnotation_TextOrientation;
+            editItem.EditValue = (int)setting.Value;
+            editItem.Enabled = setting.Enabled;
 
-            TooltipHelper.SetSupertip(item2, SupertipType.DisabledMessage, setting.DisabledMessage);
+            TooltipHelper.SetSupertip(editItem, SupertipType.DisabledMessage, setting.DisabledMessage);
         }
 
         private void UpdateImprinterCounterTopOffset(RangeSetting setting, Changes changes)
@@ -287,7 +287,7 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
             // This only finds a button when exactly one type is selected, because a combined flags
             // value matches no single case and falls to the default null. That null is how a
             // multiple selection is detected below.
-            BarButtonItem item2 = GetBarcodeTypeItem(types);
+            BarButtonItem singleTypeItem = GetBarcodeTypeItem(types);
 
             Image glyph;
             Image largeGlyph;
@@ -297,15 +297,15 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
                 glyph = Resources.bar_code_16x16;
                 largeGlyph = Resources.bar_code_32x32;
             }
-            else if (item2 == null)
+            else if (singleTypeItem == null)
             {
                 glyph = Resources.multiple_selected_barcodes_16x16;
                 largeGlyph = Resources.multiple_selected_barcodes_32x32;
             }
             else
             {
-               glyph = item2.Glyph;
-               largeGlyph = item2.LargeGlyph;
+               glyph = singleTypeItem.Glyph;
+               largeGlyph = singleTypeItem.LargeGlyph;
             }
 
             barButtonItem_ScanSettings_BarCode_Types.Glyph = glyph;

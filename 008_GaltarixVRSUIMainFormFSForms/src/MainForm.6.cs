@@ -545,7 +545,7 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
 
             viewer_singleImageViewer.SingleImageViewer.OptionsBehavior.AllowPan = true;
             viewer_singleImageViewer.SingleImageViewer.BandingMode = _applicationSettings.BandingMode;
-            // Arms the one-shot reserve-and-scan step in ReserveAndScaningTimer_Elapsed.
+            // Arms the one-shot reserve-and-scan step in ReserveAndScanningTimer_Elapsed.
             _isReservingScannerScheduled = true;
 
             barButtonItem_Home_File_SaveAll.Enabled = this._commandsManager.CanSave();
@@ -596,7 +596,7 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
             }
         }
 
-        private void ReserveAndScaningTimer_Elapsed(object sender, ElapsedEventArgs e)
+        private void ReserveAndScanningTimer_Elapsed(object sender, ElapsedEventArgs e)
         {
             // The flag is cleared first, so only the first elapsed tick after loading reserves the
             // scanner and later ticks do nothing.

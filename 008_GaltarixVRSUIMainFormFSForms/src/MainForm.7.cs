@@ -55,7 +55,7 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
             this._commandsManager.SetOutFileType(UtilityHelper.GetOutputType(e.Item.Tag.ToString()),
                 checkedItem != null ? UtilityHelper.GetCompressionFormat(checkedItem.Name) : CompressionFormat.CompressionFormat_Invalid);
 
-            this._commandsManager.SetMutltiPageType(this.barButtonItem_Home_File_Multipage.Down);
+            this._commandsManager.SetMultiPageType(this.barButtonItem_Home_File_Multipage.Down);
         }
 
         private void ribbon_ItemClick(object sender, ItemClickEventArgs e)
@@ -128,7 +128,7 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
                     }
                     else if (e.Item == barButtonItem_Home_File_Multipage)
                     {
-                        this._commandsManager.SetMutltiPageType(barButtonItem_Home_File_Multipage.Down);
+                        this._commandsManager.SetMultiPageType(barButtonItem_Home_File_Multipage.Down);
                         GalleryItem checkedItem = GetCheckedFileType();
                         UpdateFileTypes(checkedItem);
                     }
@@ -672,32 +672,32 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
 
                 if (bIsCreatedFileType && m_OcrEngine != null)
                 {
-                    bool bIsPdfOutput = false;
+                    bool bHasOcrOptions = false;
                     Galtarix.Vrs.Ocr.OcrType galtarixVrsOCRType = Galtarix.Vrs.Ocr.OcrType.OcrType_undefined;
                     if (outputType == Galtarix.Eclipse.Toolkit.Storage.OutputType.OutputType_PDFImageOnTextS)
                     {
                         galtarixVrsOCRType = Galtarix.Vrs.Ocr.OcrType.OcrType_ABBYY_BaseCR;
-                        bIsPdfOutput = true;
+                        bHasOcrOptions = true;
                     }
                     else if (outputType == Galtarix.Eclipse.Toolkit.Storage.OutputType.OutputType_PDFA)
                     {
                         galtarixVrsOCRType = Galtarix.Vrs.Ocr.OcrType.OcrType_undefined;
-                        bIsPdfOutput = true;
+                        bHasOcrOptions = true;
                     }
                     else if (outputType == Galtarix.Eclipse.Toolkit.Storage.OutputType.OutputType_DOCX)
                     {
                         galtarixVrsOCRType = OcrType.OcrType_ABBYY_FullCR;
-                        bIsPdfOutput = true;
+                        bHasOcrOptions = true;
                     }
 
                     else if (outputType == Galtarix.Eclipse.Toolkit.Storage.OutputType.OutputType_PostScript)
                     {
                         galtarixVrsOCRType = OcrType.OcrType_Tesseract_CR;
-                        bIsPdfOutput = true;
+                        bHasOcrOptions = true;
                     }
 
 
-                    if (bIsPdfOutput)
+                    if (bHasOcrOptions)
                     {
                         m_OcrEngine.ConfigureEngine(this, galtarixVrsOCRType);
                         

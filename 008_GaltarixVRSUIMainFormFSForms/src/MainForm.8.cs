@@ -43,7 +43,7 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
             galtarixRibbonStatusBar1.EnableControl(DorvolinRibbonStatusBarControlEnum.ActualSize, this._commandsManager.CanFullSize());
             galtarixRibbonStatusBar1.EnableControl(DorvolinRibbonStatusBarControlEnum.Save, this._commandsManager.CanSave());
             galtarixRibbonStatusBar1.EnableControl(DorvolinRibbonStatusBarControlEnum.ZoomRectangle, this._commandsManager.CanZoomOnRectangle());
-            galtarixRibbonStatusBar1.EnableControl(DorvolinRibbonStatusBarControlEnum.Pan, this._commandsManager.CanPan() && (viewer_singleImageViewer.ImageViewer.IsHorizalPanable() || viewer_singleImageViewer.ImageViewer.IsVerticalPanable()));
+            galtarixRibbonStatusBar1.EnableControl(DorvolinRibbonStatusBarControlEnum.Pan, this._commandsManager.CanPan() && (viewer_singleImageViewer.ImageViewer.IsHorizontalPanable() || viewer_singleImageViewer.ImageViewer.IsVerticalPanable()));
 
             if (galtarixRibbonStatusBar1.ViewMode == ViewModeEnum.SingleImage)
             {

@@ -30,7 +30,7 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
                     UpdateImageQualityGroupItemState((ToggleSetting)setting);
                     break;
                 case ScanSettingsId.Color:
-                    UpdateColorGroupSetingsState((DiscreteSetting<ColorMode>)setting);
+                    UpdateColorGroupSettingsState((DiscreteSetting<ColorMode>)setting);
                     break;
                 case ScanSettingsId.Resolution_DPI:
                     UpdateDPIGroupSettingsState((DiscreteSetting<int>)setting, changes);

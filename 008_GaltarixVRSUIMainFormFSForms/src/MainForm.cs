@@ -274,7 +274,7 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
         /// </summary>
         private List<BarItem> SetEnable(List<BarItem> barItems, bool isEnabled)
         {
-            List<BarItem> newlyEnabled = new List<BarItem>();
+            List<BarItem> changedItems = new List<BarItem>();
 
             foreach (BarItem barItem in barItems)
             {
@@ -282,7 +282,7 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
                 // Dropping it would make a later restore also flip items this call never changed.
                 if (barItem.Enabled != isEnabled)
                 {
-                    newlyEnabled.Add(barItem);
+                    changedItems.Add(barItem);
                     // The item is recorded before it is switched, so the returned list matches the
                     // items actually changed.
                     barItem.Enabled = isEnabled;
@@ -297,7 +297,7 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
 
             // The returned list is new on every call and owned by the caller. It is empty when no
             // item changed state.
-            return newlyEnabled;
+            return changedItems;
         }
 
         /// <summary>
@@ -660,7 +660,7 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
         /// </summary>
         [DllImport("KAdminServices.dll", EntryPoint = "KAdminServics_GetScannerID", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
         [DefaultDllImportSearchPaths(DllImportSearchPath.AssemblyDirectory)]
-        static extern void KAdminServics_GetScannerID([MarshalAs(UnmanagedType.LPStr)] StringBuilder version);
+        static extern void KAdminServics_GetScannerID([MarshalAs(UnmanagedType.LPStr)] StringBuilder scannerId);
 
         /// <summary>
         /// Reads the cursor position in screen coordinates. System.Drawing.Point has the same

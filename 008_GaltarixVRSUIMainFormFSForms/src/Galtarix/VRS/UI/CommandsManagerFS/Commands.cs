@@ -442,7 +442,7 @@ namespace Galtarix.VRS.UI.CommandsManagerFS
             FscApplicationSettings.GetInstance().OutputFileCompression = compressionFormat;
         }
 
-        public void SetMutltiPageType(bool isMultiPage)
+        public void SetMultiPageType(bool isMultiPage)
         {
             FscApplicationSettings.GetInstance().IsMultiPage = isMultiPage;
         }

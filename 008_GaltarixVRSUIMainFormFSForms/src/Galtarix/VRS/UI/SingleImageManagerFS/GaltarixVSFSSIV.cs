@@ -154,7 +154,7 @@ namespace Galtarix.VRS.UI.SingleImageManagerFS
         }
 
         /// <summary>Whether the page is wider than the window (it can be panned sideways).</summary>
-        public bool IsHorizalPanable()
+        public bool IsHorizontalPanable()
         {
             return m_image != null && ScaledSize.Width > ClientSize.Width;
         }
