@@ -264,8 +264,7 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
             SetToolTip(barButtonItem_ScanSettings_OutputColor_Grayscale, colorModeSetting.ValueTooltip(ColorMode.COLORMODE_GRAY), true);
             SetToolTip(barButtonItem_ScanSettings_OutputColor_BW, colorModeSetting.ValueTooltip(ColorMode.COLORMODE_BW), true);
 
-            Controller controller = _scanSettings.GetController(ScanSettingsId.Resolution);
-            SetToolTip(barEditItem_ScanSettings_Resolution_DPI, controller.Description, false);
+            SetToolTip(barEditItem_ScanSettings_Resolution_DPI, _scanSettings.GetController(ScanSettingsId.Resolution).Description, false);
 
             DiscreteSetting<Feeder> feederSetting = (DiscreteSetting<Feeder>)_scanSettings.GetController(ScanSettingsId.Feeder);
             SetToolTip(barButtonItem_ScanSettings_Feeder_ADF, feederSetting.ValueTooltip(Feeder.FEEDER_ADF), true);
@@ -290,7 +289,6 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
 
             SetToolTip(barButtonItem_ScanSettings_BarCode_Types, _scanSettings.GetController(ScanSettingsId.BarcodeReading).Description, true);
 
-            FlagsSetting<BarcodeTypeFlags> bcTypesSetting = (FlagsSetting<BarcodeTypeFlags>)_scanSettings.GetController(ScanSettingsId.BarcodeTypes);
             // While BarcodeReading is true the barcode type editor can accept flags. After the
             // loop it is set to false whatever its earlier value was.
             _scanSettings.BarcodeReading.Value = true;  //Otherwise, BarCode_SetBarcodeTypeFlagsToEditor cannot set a flag
@@ -415,7 +413,6 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
         private static string GetDisplayShortcutKey(Keys key)
         {
             KeysConverter converter = new KeysConverter();
-            BarShortcut barShortcut = new BarShortcut(key);
             string converted = converter.ConvertToString(key);
 
             // Keys values share bits, so this test can also be true for other keys. Replace only
@@ -524,7 +521,7 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
                 // bar at (0, 600) that is (200, 600) in form coordinates, and PointToScreen then
                 // converts it to screen coordinates.
                 Point point = new Point(StatusBar.Location.X + 200, StatusBar.Location.Y);
-                Point controlPoint = PointToScreen(new Point(point.X, point.Y));
+                Point controlPoint = PointToScreen(point);
 
                 ToolTipControllerShowEventArgs args = m_balloonToolTipController.CreateShowArgs();
                 args.SelectedObject = galtarixRibbonStatusBar1;

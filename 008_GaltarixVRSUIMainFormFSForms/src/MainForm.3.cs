@@ -165,8 +165,7 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
             if (_scanSettings.ImprinterPrefix.Value.Length > repoItem_ScanSettings_ImprintingAnnotation_Imprinter_Prefix.MaxLength
                 && repoItem_ScanSettings_ImprintingAnnotation_Imprinter_Prefix.MaxLength > 0)
             {
-                string newPrefixValue = string.Empty;
-                newPrefixValue = _scanSettings.ImprinterPrefix.Value.Substring(0, repoItem_ScanSettings_ImprintingAnnotation_Imprinter_Prefix.MaxLength);
+                string newPrefixValue = _scanSettings.ImprinterPrefix.Value.Substring(0, repoItem_ScanSettings_ImprintingAnnotation_Imprinter_Prefix.MaxLength);
                 _scanSettings.SetSetting(ScanSettingsId.Imprinter_Prefix, newPrefixValue);
             }
         }

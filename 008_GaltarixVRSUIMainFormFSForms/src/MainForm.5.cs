@@ -388,9 +388,9 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
 
             _printManager = new PrintManager();
             // DocumentBase object must be created and initialized before calling this initialization.
-            _printManager.Initialize(_documentManager); ;
-            ((PrintControllerWithStatusBar)_printManager.PrintDocument.PrintController).StartPaging += MainForm_StartPaging;
-            ((PrintControllerWithStatusBar)_printManager.PrintDocument.PrintController).EndPrinting += MainForm_EndPrinting;
+            _printManager.Initialize(_documentManager);
+            _printManager.PrintDocument.PrintController.StartPaging += MainForm_StartPaging;
+            _printManager.PrintDocument.PrintController.EndPrinting += MainForm_EndPrinting;
                         
             // Initializing Commands Manager
             _commandsManager = new Commands(_scanMgr, _documentManager, galtarixRibbonStatusBar1, null, this, _printManager);

@@ -208,9 +208,7 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
         private void SaveApplicationSettings()
         {
             //Quick access toolbar
-            string qatButtonsList = GetQATButtons();
-
-            _applicationSettings.QuickAccessToolbar = qatButtonsList;
+            _applicationSettings.QuickAccessToolbar = GetQATButtons();
             _applicationSettings.QuickAccessToolbarLocation = Ribbon.ToolbarLocation.ToString();
 
             _applicationSettings.WindowState = WindowState;
@@ -238,8 +236,7 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
         private void SetOutputFileType(OutputType outputType, bool isMultiPage)
         {
             List<FileTypeInformation> fileTypes = _applicationSettings.FileTypes;
-            GalleryItemGroup _galleryGroup_Home_File_Type_Ribbon = galleryDropDown_Home_File_Type.Gallery.Groups[0];
-            GalleryItemCollection fileTypeGalleryItems = _galleryGroup_Home_File_Type_Ribbon.Items;
+            GalleryItemCollection fileTypeGalleryItems = galleryDropDown_Home_File_Type.Gallery.Groups[0].Items;
             List<GalleryItem> itemsToRemove = new List<GalleryItem>();
             // Pass one unchecks every item and collects those whose Tag is null or whose output
             // type has no entry in the configured FileTypes. Items are only collected here,
@@ -574,8 +571,7 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
             // The buffer has a capacity of 128 characters for the returned scanner ID.
             KAdminServics_GetScannerID(strScannerID);
             string strID = strScannerID.ToString();
-            string str = string.Format(Resources.StatusBar_ReservingScanner, strID);
-            barStaticItem_Statusbar_StatusMessage.Caption = str;
+            barStaticItem_Statusbar_StatusMessage.Caption = string.Format(Resources.StatusBar_ReservingScanner, strID);
             // If no scanner ID is returned or the silent selection fails, the form closes instead
             // of scanning.
             if (!string.IsNullOrEmpty(strID) && _scanMgr != null && _scanMgr.SelectScannerSilent(strID))
@@ -608,8 +604,7 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
                 StringBuilder strScannerID = new StringBuilder(128);
                 KAdminServics_GetScannerID(strScannerID);
                 string strID = strScannerID.ToString();
-                string str = string.Format(Resources.StatusBar_ReservingScanner, strID);
-                barStaticItem_Statusbar_StatusMessage.Caption = str;
+                barStaticItem_Statusbar_StatusMessage.Caption = string.Format(Resources.StatusBar_ReservingScanner, strID);
                 // An empty ID or a failed selection sets design mode and closes the form.
                 if (!string.IsNullOrEmpty(strID) && this._scanMgr.SelectScannerSilent(strID))
                 {

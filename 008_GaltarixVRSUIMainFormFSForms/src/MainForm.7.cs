@@ -137,11 +137,11 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
                     {
                         // The current image path is stored before the settings view opens only
                         // when a page exists and has already been written to a file.
-                        if (((DocumentBase)_documentManager).PageCount > 0 && ((DocumentBase)_documentManager).CurrentPage != null)
+                        if (_documentManager.PageCount > 0 && _documentManager.CurrentPage != null)
                         {
-                            if (((DocumentBase)_documentManager).CurrentPage.OutputFileName.Length > 0)
+                            if (_documentManager.CurrentPage.OutputFileName.Length > 0)
                             {
-                                this._scanMgr.ScanSettings.SaveCurrentImagePath(((DocumentBase)_documentManager).CurrentPage.OutputFileName);
+                                this._scanMgr.ScanSettings.SaveCurrentImagePath(_documentManager.CurrentPage.OutputFileName);
                             }
 
                             // The viewer is switched to thumbnails, settings are shown, then
@@ -249,14 +249,13 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
                     save.FileName = Resources.Default_File_Name;
                     save.FolderPath = _applicationSettings.OutputScannedImagePath;
                     save.SetSelectedFileType(outputTypeInTag);
-                    save.PageCount = ((DocumentBase)_documentManager).PageCount;
+                    save.PageCount = _documentManager.PageCount;
                     result = save.ShowDialog(this);
                     if (result == DialogResult.OK)
                     {
                         bItMustSave = true;
-                        string fileName = save.FileName;
                         string ext = save.Extension.Trim(" .".ToCharArray());
-                        _applicationSettings.DefaultOutputScannedImageName = fileName;
+                        _applicationSettings.DefaultOutputScannedImageName = save.FileName;
                         _applicationSettings.OutputFileType = UtilityHelper.GetOutputType(ext);
                         // PDF outputs are always saved as multipage and every other type chosen
                         // here is single-page, whatever the ribbon Multipage button shows.
@@ -384,7 +383,7 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
 
             if (bItMustSave)
             {
-                int numberOfPagesDetected = ((DocumentBase)_documentManager).PageCount;
+                int numberOfPagesDetected = _documentManager.PageCount;
                 saveRepositoryItemProgressBar.Step = 1;
                 saveRepositoryItemProgressBar.Minimum = 0;
                 // The bar runs from 0 to PageCount - 1, so the zero-based CurrentPage reported by
@@ -452,8 +451,7 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
                 m_bSavingInProgress = false;
                 m_bDocumentSaved = false;
 
-                string errorMessage = e.Status;
-                MsgBox.ShowInfo(this, errorMessage);
+                MsgBox.ShowInfo(this, e.Status);
 
                 if (m_bSaveAndExit == true)
                 {
@@ -474,7 +472,7 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
             FileDialog dlg = sender as FileDialog;
             try
             {
-                int numberOfPagesDetected = ((DocumentBase)_documentManager).PageCount;
+                int numberOfPagesDetected = _documentManager.PageCount;
                 string fullFileName = dlg.FileName;
                 string directoryName = Path.GetDirectoryName(fullFileName);
                 string fileName = Path.GetFileNameWithoutExtension(fullFileName);
@@ -490,9 +488,7 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
                 // cannot slip under the 255-character limit and fail later.
                 directoryName = Galtarix.Eclipse.Toolkit.Utils.ToLongPathName(directoryName);
 
-                String sep;
-                char seps = Path.DirectorySeparatorChar;
-                sep = seps.ToString();
+                String sep = Path.DirectorySeparatorChar.ToString();
 
                 if (String.Compare(".pdf", fileExt, StringComparison.OrdinalIgnoreCase) == 0 ||
                     String.Compare(".tif", fileExt, StringComparison.OrdinalIgnoreCase) == 0 ||

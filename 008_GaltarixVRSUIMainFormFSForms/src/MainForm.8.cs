@@ -525,7 +525,7 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
             // at most 600.
             if (e.NewSize.Width > this.Width / 2)
             {
-                (e as DockPanelCancelEventArgs).Cancel = true;               
+                e.Cancel = true;               
             }
         }
 

@@ -226,9 +226,6 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
 			// assume not OK
 			DialogResult = DialogResult.None;
 
-			// get string resources
-			VrsStrings _oVrsStrings = VrsStrings.GetInstance();
-
 			// make sure there is some texts there
 			string strFileNameText = txtFileName.Text.Trim();
 			
