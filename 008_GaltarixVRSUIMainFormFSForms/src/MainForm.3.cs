@@ -313,7 +313,7 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
             _scanSettings.SetSetting(ScanSettingsId.BarcodeReading_Types, types);
 
             // Reset highlighted
-            bool highlighted = (int)types != 0;
+            bool highlighted = types != BarcodeTypeFlags.None;
             barButtonItem_ScanSettings_BarCode_Types.Highlighted = highlighted;
 
             _scanSettings.SetSetting(ScanSettingsId.BarcodeReading, highlighted);

@@ -31,7 +31,7 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
     public partial class MainForm : DevExpress.XtraBars.Ribbon.RibbonForm, IKeyboardActor
     {
         /// <summary>
-        /// Set up outside these members; nothing shown here creates it.
+        /// Created in InitializeManagersAndEvents.
         /// </summary>
         private PrintManager _printManager;
         private FastScanConsoleResources m_oOemResourceManager;
