@@ -3,7 +3,7 @@
 // with AddControl is told of every real change (value, enabled state, capable or enabled values),
 // with the control's own id; setting a value to the one it has changes nothing and tells nobody.
 //
-// Kinds (callers: the tray 006, the scan console 008 and its ScanSettings):
+// Kinds (callers: the tray, the scan console and its ScanSettings):
 //   Controller          Name, Description, Enabled, DisabledMessage
 //   Setting             a controller with a value: ValueObject (object, converted on set), ValueType
 //   Setting<T>          Value of type T

@@ -1,6 +1,6 @@
 // Stand-in for the Eclipse scanning toolkit's enumerations: colour modes, barcode and patch code
 // types, orientations, page sides, the scanner settings (feeder, sides, paper, imprinter) and the
-// storage formats. The callers (the scan console, 008) spell some values in two or three ways
+// storage formats. The callers (the scan console) spell some values in two or three ways
 // (e.g. ColorMode.Black, ColorMode.BINARY and ColorMode.COLORMODE_BW); each family of spellings
 // is kept as aliases of one value. The first spelling of a value is its display name
 // (ToolkitManager.GetEnumString uses the [Description] where one is given).

@@ -1,4 +1,4 @@
-// Stand-in for the Galtarix VRS OCR library's engine contract, as the scan console (008) uses it:
+// Stand-in for the Galtarix VRS OCR library's engine contract, as the scan console uses it:
 // MainForm.InitializeMainForm(ref IOcrEngine) takes an engine (which may be null), MainForm.RibbonCommands
 // ShowFileOptionsEngine opens its settings for the OCR type of the chosen output file type, and
 // Commands.SaveAll hands it on for searchable output. Only the interface and the enum: there is

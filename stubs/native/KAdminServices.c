@@ -1,6 +1,6 @@
 /*
  * KAdminServices.c - stand-in for KAdminServices.dll, the VRS administration services, for the
- * one entry point the scan console imports (008 MainForm.cs, called from MainForm.FormEvents Shown):
+ * one entry point the scan console imports (its MainForm.cs, called from MainForm.FormEvents Shown):
  *
  *     void KAdminServics_GetScannerID(char *id)      (the export is spelled "Servics")
  *

@@ -1,6 +1,6 @@
 /*
  * user32.c - stand-in for user32.dll, for the one entry point the scan console imports
- * (008 MainForm.cs, used by MainForm.PageEventsAndHelp ApplicationButtonIsHovered when F1 asks for help):
+ * (the scan console's MainForm.cs, used by MainForm.PageEventsAndHelp ApplicationButtonIsHovered when F1 asks for help):
  *
  *     BOOL GetCursorPos(POINT *pt)
  *
