@@ -279,8 +279,9 @@ namespace Tray.Tests
                 host.StandardInput.WriteLine("exit");
                 Assert.True(host.WaitForExit(30000));
                 Assert.Equal(0, host.ExitCode);
+                // Mono's X11 layer at times writes its own locale warning there too.
                 Assert.Equal("Malformed call: alert|Malformed call: theme|Malformed call: tooltip|Scanning|Galtarix VRS|Critical|",
-                    host.StandardError.ReadToEnd().Replace("\n", "|"));
+                    host.StandardError.ReadToEnd().Replace("\n", "|").Replace("Could not set X locale modifiers|", ""));
             }
         }
     }
