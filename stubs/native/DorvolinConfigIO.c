@@ -1,7 +1,7 @@
 /*
  * DorvolinConfigIO.c - stand-in for DorvolinConfigIO.dll, the VRS configuration
  * parameter reader/writer (KCIO_* entry points) used by the administration console
- * (003 VRSRepositoryUtilities.cs, 001 UserControlDeviceHealth.cs) and, through a managed
+ * (VRSRepositoryUtilities.cs, UserControlDeviceHealth.cs) and, through a managed
  * wrapper, by the scanner configuration utility. Category paths such as
  * "KFXREGISTRY\Registry\HKEY_LOCAL_MACHINE\Software\Galtarix\VirtualRescan" are sections
  * of the shared VRS configuration store (configstore.c).
