@@ -1,6 +1,7 @@
 /*
  * user32.c - stand-in for user32.dll, for the one entry point the scan console imports
- * (the scan console's MainForm.cs, used by MainForm.PageEventsAndHelp ApplicationButtonIsHovered when F1 asks for help):
+ * (its MainForm.cs, used by MainForm.PageEventsAndHelp ApplicationButtonIsHovered when F1
+ * asks for help):
  *
  *     BOOL GetCursorPos(POINT *pt)
  *
