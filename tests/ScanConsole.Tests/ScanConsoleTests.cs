@@ -243,6 +243,16 @@ namespace ScanConsole.Tests
                 Assert.Equal("Scan completed: 10 pages scanned.", Status(form));
                 // the first window's status bar, then 150 px narrower: the page indicator and zoom box stay whole
                 GaltarixRibbonStatusBar bar = Item<GaltarixRibbonStatusBar>(form, "galtarixRibbonStatusBar1");
+                // while saving, the progress bar and Cancel lie whole inside the first window's bar, beside the other links
+                Commands commands = Item<Commands>(form, "_commandsManager");
+                commands.SetCurrentApplicationState(ApplicationState.Saving);
+                List<Control> shown = bar.Controls.Cast<Control>().Where(view => view.Visible).ToList();
+                foreach (Control view in new[] { bar.Controls["barEditItem_SaveProgress"], bar.Controls["barButtonItem_SavingCancel"] })
+                {
+                    Assert.True(view.Visible && view.Left >= 0 && view.Right <= bar.ClientSize.Width, view.Name + " " + view.Bounds);
+                    Assert.DoesNotContain(shown, other => other != view && other.Bounds.IntersectsWith(view.Bounds));
+                }
+                commands.SaveCompletedOrCancelled();
                 for (int narrower = 0; narrower <= 150; narrower += 150)
                 {
                     form.Width -= narrower;
