@@ -231,6 +231,7 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
         private DialogResult MainForm_SaveDocument()
         {
             DialogResult result = DialogResult.None;
+            Galtarix.Eclipse.Toolkit.Storage.OutputType? unsavableOutputType = null;
 
             bool bItMustSave = false;
             if (_applicationSettings.ScanOutputAppType == FastScanOutputAppType.FastScanOutputAppType_SDK ||
@@ -364,7 +365,17 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
                             // The dot and any spaces are trimmed because GetOutputType is given
                             // bare extensions, such as "pdf".
                             ext = ext.Trim(" .".ToCharArray());
-                            _applicationSettings.OutputFileType = UtilityHelper.GetOutputType(ext);
+                            Galtarix.Eclipse.Toolkit.Storage.OutputType outputType = UtilityHelper.GetOutputType(ext);
+                            // Only a type of the file types becomes the output type kept for the next
+                            // start; any other goes to the save alone, which refuses it.
+                            if (_applicationSettings.FileTypes.Exists(fileType => fileType.FileType == outputType))
+                            {
+                                _applicationSettings.OutputFileType = outputType;
+                            }
+                            else
+                            {
+                                unsavableOutputType = outputType;
+                            }
                         }
 
                         dlg.FileOk -= new System.ComponentModel.CancelEventHandler(MainForm_SaveDialog_FileOk);
@@ -395,7 +406,7 @@ namespace Galtarix.VRS.UI.MainFormFS.Forms
                 // reads m_bSaveAndExit to close the form once the save completes or fails.
                 m_bSaveAndExit = true;
                 m_bSavingInProgress = true;
-                this._commandsManager.SaveAll(this._applicationSettings.OutputFileType,
+                this._commandsManager.SaveAll(unsavableOutputType ?? this._applicationSettings.OutputFileType,
                     this._applicationSettings.OutputFileCompression,
                     this._applicationSettings.IsMultiPage,
                     m_OcrEngine, m_oCancellationTokenSource.Token);

@@ -478,6 +478,50 @@ namespace ScanConsole.Tests
             Assert.DoesNotContain(m_dialogs.Messages, m => m.Contains("Do you want to save"));
         }
 
+        /// <summary>Queues a file name for the next save dialog (Mono draws it in a form of an internal type) and presses Save.</summary>
+        void SaveDialogAnswers(string fileName)
+        {
+            Action<Form> script = dialog =>
+            {
+                object owner = dialog.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner)).Text = fileName;
+                ((IButtonControl)typeof(FileDialog).GetField("openSaveButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner)).PerformClick();
+            };
+            typeof(ModalDialogs).GetMethod("On").MakeGenericMethod(typeof(CommonDialog).GetNestedType("DialogForm", BindingFlags.NonPublic))
+                .Invoke(m_dialogs, new object[] { script });
+        }
+
+        [Fact]
+        public void Save_RefusedForItsFileType_KeepsTheCheckedFileTypeForTheNextStart()
+        {
+            string output = Path.Combine(Folder, "output-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(output);
+            Environment.SetEnvironmentVariable("FSC_OUTPUT_PATH", output);
+            try
+            {
+                SaveDialogAnswers(Path.Combine(output, "notes.txt"));
+                Start(form =>
+                {
+                    GalleryDropDown types = Item<GalleryDropDown>(form, "galleryDropDown_Home_File_Type");
+                    Ui.Call(types, "ClickGalleryItem", types.Gallery.Groups[0].Items.Cast<GalleryItem>().First(i => i.Caption == "TIFF"));
+                    Button(form, "barButtonItem_Home_File_SaveAll").PerformClick();
+                });
+                Assert.Contains(m_dialogs.Messages, m => m.Contains("The output type is invalid"));
+                SaveDialogAnswers(Path.Combine(output, "Kept.tif"));
+                Start(form =>
+                {
+                    GalleryDropDown types = Item<GalleryDropDown>(form, "galleryDropDown_Home_File_Type");
+                    Assert.Equal("TIFF", types.Gallery.Groups[0].Items.Cast<GalleryItem>().Single(i => i.Checked).Caption);
+                    Button(form, "barButtonItem_Home_File_SaveAll").PerformClick();
+                });
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("FSC_OUTPUT_PATH", null);
+            }
+            Assert.True(File.Exists(Path.Combine(output, "Kept.tif")));
+        }
+
         [Fact]
         public void Save_WritesAMultipageTiffWithTheCompressionChosenOnTheRibbon()
         {
