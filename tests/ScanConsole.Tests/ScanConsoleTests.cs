@@ -241,7 +241,6 @@ namespace ScanConsole.Tests
             {
                 Assert.Equal(DocumentManagerDemoCap, Document(form).PageCount);
                 Assert.Equal("Scan completed: 10 pages scanned.", Status(form));
-                // the first window's status bar, then 150 px narrower: the page indicator and zoom box stay whole
                 GaltarixRibbonStatusBar bar = Item<GaltarixRibbonStatusBar>(form, "galtarixRibbonStatusBar1");
                 // while saving, the progress bar and Cancel lie whole inside the first window's bar, beside the other links
                 Commands commands = Item<Commands>(form, "_commandsManager");
@@ -253,6 +252,7 @@ namespace ScanConsole.Tests
                     Assert.DoesNotContain(shown, other => other != view && other.Bounds.IntersectsWith(view.Bounds));
                 }
                 commands.SaveCompletedOrCancelled();
+                // the first window's status bar, then 150 px narrower: the page indicator and zoom box stay whole
                 for (int narrower = 0; narrower <= 150; narrower += 150)
                 {
                     form.Width -= narrower;
